@@ -83,9 +83,9 @@ namespace ProxyUI
         static Globals()
         {
             // AppDir and DataDir end with a backslash so callers can append file names directly.
-            appDir = Path.GetDirectoryName(Application.ExecutablePath) + "\\";
+            appDir = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\";
             dataDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" +
-                        Application.CompanyName + "\\" + Application.ProductName + "\\";
+                        System.Windows.Forms.Application.CompanyName + "\\" + System.Windows.Forms.Application.ProductName + "\\";
             serviceConfig = new ServiceConfig();
             settings = new Settings();
             // Settings must be created first because the translator reads Settings.Language.

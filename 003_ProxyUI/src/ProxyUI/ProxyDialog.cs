@@ -2,13 +2,12 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BeltaTroGlobals;
 
 namespace ProxyUI
 {
 	public class ProxyDialog : System.Windows.Forms.Form
 	{
-		private BeltaTroGlobals.Proxy proxy;
+		private Proxy proxy;
 		private System.Windows.Forms.NumericUpDown ePort;
 		private System.Windows.Forms.Label lPort;
 		private System.Windows.Forms.TextBox eHost;
@@ -26,7 +25,7 @@ namespace ProxyUI
 		private System.Windows.Forms.Button bCancel;
 		private System.Windows.Forms.Button bOK;
 		private System.Windows.Forms.Label bevel;
-		private System.Windows.Forms.LangProvider langProvider;
+		private LangProvider langProvider;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.TextBox eName;
 		private System.Windows.Forms.Label lName;
@@ -609,7 +608,7 @@ namespace ProxyUI
 			this.disableTypeTipTimer = new System.Windows.Forms.Timer(this.components);
 			this.bTest = new System.Windows.Forms.Button();
 			this.ePassword = new ProxyUI.PassEdit(this.components);
-			this.langProvider = new System.Windows.Forms.LangProvider(this.components);
+			this.langProvider = new LangProvider(this.components);
 			this.helpProvider = new System.Windows.Forms.HelpProvider();
 			((System.ComponentModel.ISupportInitialize)(this.ePort)).BeginInit();
 			this.gbProxyType.SuspendLayout();

@@ -121,7 +121,7 @@ namespace ProxyUI
                         Message.Error("ECantRestart", "Can't restart application!\n{0}", ex.Message);
                         return;
                     }
-                    Application.Exit();
+                    System.Windows.Forms.Application.Exit();
                 }
             }
         }

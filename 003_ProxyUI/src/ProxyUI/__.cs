@@ -2,7 +2,6 @@ using System;
 
 using Microsoft.Win32;
 
-using RelayManager;
 
 namespace ProxyUI
 {

@@ -85,6 +85,8 @@ namespace BeltaTro
             public static UInt32 invalidRuleId = ~((UInt32)0);
         }
 
+#if RELAY_NATIVE_CLIENT
+        // Needs the native MacroRpc/Module1 types, which are not part of the managed build.
         public class RelayManagerClient : IDisposable
         {
             unsafe private MacroRpc.ManagedClient* client;
@@ -119,5 +121,6 @@ namespace BeltaTro
                 System.GC.SuppressFinalize(this);
             }
         }
+#endif
     }
 }
