@@ -15,7 +15,7 @@ namespace BeltaTro.Tests
     /// </summary>
     static class TestEnv
     {
-        public static readonly string BinDir = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
+        public static readonly string BinDir = Path.GetDirectoryName(new Uri(typeof(TestEnv).Assembly.CodeBase).LocalPath);
 
         static TestEnv()
         {
@@ -25,6 +25,30 @@ namespace BeltaTro.Tests
             typeof(ProxyUI.Globals).GetField("appDir", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, BinDir + "/");
             typeof(ProxyUI.Globals).GetField("translator", BindingFlags.NonPublic | BindingFlags.Static)
                 .SetValue(null, new Common.TranslatorXML(BinDir + "/langs", ProxyUI.Globals.Settings.Language));
+        }
+
+        /// <summary>A private field of a window, such as one of its controls.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Runs one of the built programs with mono and returns its exit code.</summary>
+        public static int Run(string exe, string args, int timeoutMs = 30000)
+        {
+            var info = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(BinDir, exe) + "\" " + args);
+            info.UseShellExecute = false;
+            using (var process = System.Diagnostics.Process.Start(info))
+            {
+                Assert.True(process.WaitForExit(timeoutMs), exe + " did not exit");
+                return process.ExitCode;
+            }
+        }
+
+        public static ConnectionInfo Connection(uint id, string app, string host, ulong sent, ulong received)
+        {
+            return new ConnectionInfo { id = id, appPath = app, dstAddress = "127.0.0.1", dstName = host, dstPort = 80, bytesSent = sent,
+                bytesReceived = received, ruleId = Constants.invalidRuleId, ruleLabel = "Default", linkLabels = new[] { "DIRECT" } };
         }
 
         public static string DataFile(string name)
