@@ -33,6 +33,54 @@ namespace BeltaTro.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
         }
 
+        /// <summary>
+        /// Acts on the next window that opens (a modal dialog or message box), from inside its
+        /// modal loop; the action closes it by its buttons.
+        /// </summary>
+        public static void OnNextDialog(Action<System.Windows.Forms.Form> action)
+        {
+            var before = new System.Collections.Generic.List<System.Windows.Forms.Form>();
+            foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                before.Add(f);
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                    if (!before.Contains(f) && f.Visible)
+                    {
+                        timer.Dispose();
+                        action(f);
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Answers the next dialog by the button with this text, e.g. "Yes".</summary>
+        public static void AnswerNextDialog(string button, Action<System.Windows.Forms.Form> seen = null)
+        {
+            OnNextDialog(form =>
+            {
+                if (seen != null)
+                    seen(form);
+                FindButton(form, button).PerformClick();
+            });
+        }
+
+        public static System.Windows.Forms.Button FindButton(System.Windows.Forms.Control parent, string text)
+        {
+            foreach (System.Windows.Forms.Control c in parent.Controls)
+            {
+                var b = c as System.Windows.Forms.Button;
+                if (b != null && b.Visible && b.Text.Replace("&", "") == text)
+                    return b;
+                b = FindButton(c, text);
+                if (b != null)
+                    return b;
+            }
+            return null;
+        }
+
         /// <summary>Runs one of the built programs with mono and returns its exit code.</summary>
         public static int Run(string exe, string args, int timeoutMs = 30000)
         {
@@ -56,15 +104,22 @@ namespace BeltaTro.Tests
             return ProxyUI.Globals.DataDir.Replace('\\', '/') + name;
         }
 
+        static string servicePath;
+
         /// <summary>Starts the relay service stand-in with these connections, or stops it (null).</summary>
         public static string StartService(params ConnectionInfo[] connections)
         {
-            if (connections == null)
+            if (servicePath != null)
             {
-                Environment.SetEnvironmentVariable(RelayManager.StateVariable, null);
-                return null;
+                // The program sees the old service go away before a new one starts.
+                File.Delete(servicePath);
+                ProxyUI.Globals.Service.Update();
+                servicePath = null;
             }
-            string path = Path.Combine(Path.GetTempPath(), "relay-state-" + Guid.NewGuid() + ".xml");
+            Environment.SetEnvironmentVariable(RelayManager.StateVariable, null);
+            if (connections == null)
+                return null;
+            servicePath = Path.Combine(Path.GetTempPath(), "relay-state-" + Guid.NewGuid() + ".xml");
             RelayManager.StateFile file = new RelayManager.StateFile();
             file.state.activeConnections = connections;
             foreach (ConnectionInfo c in connections)
@@ -72,10 +127,10 @@ namespace BeltaTro.Tests
                 file.state.bytesSent += c.bytesSent;
                 file.state.bytesReceived += c.bytesReceived;
             }
-            using (FileStream stream = File.Create(path))
+            using (FileStream stream = File.Create(servicePath))
                 new XmlSerializer(typeof(RelayManager.StateFile)).Serialize(stream, file);
-            Environment.SetEnvironmentVariable(RelayManager.StateVariable, path);
-            return path;
+            Environment.SetEnvironmentVariable(RelayManager.StateVariable, servicePath);
+            return servicePath;
         }
 
         public static RelayManager.StateFile ReadService(string path)

@@ -460,12 +460,12 @@ namespace ProxyUI
 			{
 				CustomMessageBox qMes = CustomMessageBox.Create(CustomMessageBoxType.Question);
 				Globals.Translator.OpenTables("", "Messages", "Strings");
-				qMes.Message = Globals.Translator.GetLangString("QDisableService", "Do you want to disable proxification all your system?");
-				qMes.FlagText = Globals.Translator.GetLangString("AbortAllConnections", "Abort all current proxified connections");
-				qMes.FlagChecked = Globals.Settings.AbortOnDisable;
+				qMes.SetMessage(Globals.Translator.GetLangString("QDisableService", "Do you want to disable proxification all your system?"));
+				qMes.SetRememberText(Globals.Translator.GetLangString("AbortAllConnections", "Abort all current proxified connections"));
+				qMes.SetRememberChecked(Globals.Settings.AbortOnDisable);
 				if (qMes.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 					return;
-				abortAll = qMes.FlagChecked;
+				abortAll = qMes.IsRememberChecked();
 			}
 			if (!StartService())
 			{

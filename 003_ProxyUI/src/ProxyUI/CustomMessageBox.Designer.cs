@@ -1,4 +1,5 @@
-partial class MessageDialog
+namespace ProxyUI {
+partial class CustomMessageBox
 {
 	/// <summary>
 	/// Clean up any resources being used.
@@ -165,7 +166,7 @@ partial class MessageDialog
 		this.ShowInTaskbar = false;
 		this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 		this.Text = "Сообщение";
-		this.Load += new System.EventHandler(this.MessageDialog_Load);
+		this.Load += new System.EventHandler(this.CustomMessageBox_Load);
 		this.panelIcon.ResumeLayout(false);
 		this.panelIcon.PerformLayout();
 		((System.ComponentModel.ISupportInitialize)(this.pictureIcon)).EndInit();
@@ -190,4 +191,5 @@ partial class MessageDialog
 	private System.Windows.Forms.Panel buttonsPanel;
 	private System.Windows.Forms.Button buttonNo;
 	private System.Windows.Forms.Button buttonYes;
+}
 }
