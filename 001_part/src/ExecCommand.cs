@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Diagnostics;
+using ProxyUI;
 
 sealed class ExecCommand : CommandBase
 {
@@ -48,14 +49,14 @@ sealed class ExecCommand : CommandBase
             {
                 case "/endpoint:socks5":
                     {
-                        ProxyEntry proxy = state.ls().FindByName(args[index + 1]);
+                        Proxy proxy = state.Proxies.FindByName(args[index + 1]);
 
                         if (proxy == null)
                         {
                             throw new Exception("Endpoint '" + args[index + 1] + "' not exists");
                         }
 
-                        port = proxy.ib() + 1;
+                        port = proxy.Id + 1;
 
                         index += 2;
 

@@ -1,4 +1,5 @@
 using System;
+using ProxyUI;
 
 sealed class ProbeCommand : CommandBase
 {
@@ -24,7 +25,7 @@ sealed class ProbeCommand : CommandBase
     public void Execute(string[] args, AppState state, ref int exitCode)
     {
         string endpointName = args[1];
-        ProxyEntry proxy = state.ls().FindByName(endpointName);
+        Proxy proxy = state.Proxies.FindByName(endpointName);
 
         if (proxy == null)
         {
@@ -50,29 +51,29 @@ sealed class ProbeCommand : CommandBase
             }
         }
 
-        ProbeRunner runner = new ProbeRunner();
+        ProxyChecker runner = new ProxyChecker();
 
-        runner.dk(new ProbeRunner.StatusHandler(OnStatus));
-        runner.dk(new ProbeRunner.MessageHandler(OnMessage));
-        runner.dk(proxy, target);
+        runner.Completed += new ProxyChecker.ResultDelegate(OnStatus);
+        runner.StatusChanged += new ProxyChecker.StatusDelegate(OnMessage);
+        runner.StartTest(proxy, target);
 
-        runner.dk(-1);
+        runner.Wait(-1);
 
-        if (runner.dk() != ProbeRunner.ProbeResult.Success)
+        if (runner.LastResult != ProxyChecker.Result.Success)
         {
             throw new Exception("Connection failure");
         }
     }
 
-    void OnStatus(ProbeRunner.StatusKind kind, string text, string detail)
+    void OnStatus(ProxyChecker.ResultLevel kind, string text, string detail)
     {
-        // The colour depends on the kind, and only DnsResolve also prints detail. ResetColor
+        // The colour depends on the kind, and only an Error also prints detail. ResetColor
         // restores the console colours afterwards.
-        if (kind == ProbeRunner.StatusKind.DnsResolve)
+        if (kind == ProxyChecker.ResultLevel.Error)
         {
             Console.ForegroundColor = ConsoleColor.Red;
         }
-        else if (kind == ProbeRunner.StatusKind.ProxyConnect)
+        else if (kind == ProxyChecker.ResultLevel.Warning)
         {
             Console.ForegroundColor = ConsoleColor.Yellow;
         }
@@ -83,7 +84,7 @@ sealed class ProbeCommand : CommandBase
 
         Console.WriteLine(text);
 
-        if (kind == ProbeRunner.StatusKind.DnsResolve)
+        if (kind == ProxyChecker.ResultLevel.Error)
         {
             Console.WriteLine(detail);
         }
@@ -91,7 +92,7 @@ sealed class ProbeCommand : CommandBase
         Console.ResetColor();
     }
 
-    void OnMessage(ProbeRunner.MessageKind kind, string text)
+    void OnMessage(ProxyChecker.Status kind, string text)
     {
         Console.WriteLine(text);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using ProxyUI;
 
 sealed class RuleCommand : CommandBase
 {
@@ -29,7 +30,7 @@ sealed class RuleCommand : CommandBase
     }
 
     /// <summary>
-    /// With no profile argument, lists the profiles with their indexes and returns before state.hh
+    /// With no profile argument, lists the profiles with their indexes and returns before state.Save
     /// is reached. Otherwise args[1] names the profile, which is created if missing, and the
     /// remaining options apply left to right. Unknown options are ignored.
     /// </summary>
@@ -37,25 +38,25 @@ sealed class RuleCommand : CommandBase
     {
         if (args.Length <= 1)
         {
-            for (int index = 0; index < state.lt().Count; index++)
+            for (int index = 0; index < state.Rules.Count; index++)
             {
-                ProxyProfile item = state.lt()[index];
-                Console.WriteLine(index + " -> [" + (item.lk() ? "*" : "-") + "] " + item.lj());
+                Rule item = state.Rules[index];
+                Console.WriteLine(index + " -> [" + (item.Enabled ? "*" : "-") + "] " + item.Name);
             }
             return;
         }
 
         bool changed = false;
         string profileName = args[1];
-        ProxyProfile profile = state.lt().er(profileName);
+        Rule profile = state.Rules.FindByName(profileName);
 
         // A new profile goes to the front, so every index shown by the listing shifts up by one.
         if (profile == null)
         {
-            profile = new ProxyProfile();
-            profile.dx(profileName);
-            profile.dx(false);
-            state.lt().Insert(0, profile);
+            profile = new Rule();
+            profile.Name = profileName;
+            profile.Enabled = false;
+            state.Rules.Insert(0, profile);
             changed = true;
         }
 
@@ -76,13 +77,13 @@ sealed class RuleCommand : CommandBase
                     }
                 case "/enable":
                     {
-                        profile.dx(true);
+                        profile.Enabled = true;
                         changed = true;
                         break;
                     }
                 case "/disable":
                     {
-                        profile.dx(false);
+                        profile.Enabled = false;
                         changed = true;
                         break;
                     }
@@ -98,43 +99,41 @@ sealed class RuleCommand : CommandBase
                         }
                     case "/reset":
                         {
-                            // The cast picks which dx overload receives null; a bare null would be
-                            // ambiguous among them.
-                            profile.dx((ProxyList)null);
-                            profile.dy(false);
+                            profile.Proxies = null;
+                            profile.IsMainProxies = false;
                             changed = true;
                             break;
                         }
                     case "/default":
                         {
-                            profile.dx(ProxyList.CreateSnapshot());
-                            profile.dy(false);
+                            profile.Proxies = ProxyList.CreateBlocked();
+                            profile.IsMainProxies = false;
                             changed = true;
                             break;
                         }
                     case "/system":
                     case "/wininet":
                         {
-                            // Replaces any existing proxy list with one holding only state.el().
-                            profile.dx(new ProxyList());
-                            profile.ll().Add(state.el());
-                            profile.dy(true);
+                            // Replaces any existing proxy list with one holding only state.MainProxy.
+                            profile.Proxies = new ProxyList();
+                            profile.Proxies.Add(state.MainProxy);
+                            profile.IsMainProxies = true;
                             changed = true;
                             break;
                         }
                     case "/proxy":
                         {
-                            profile.dy(false);
+                            profile.IsMainProxies = false;
                             // An unknown proxy name clears the list instead of failing.
-                            ProxyEntry proxy = state.ls().FindByName(args[++i]);
+                            Proxy proxy = state.Proxies.FindByName(args[++i]);
                             if (proxy != null)
                             {
-                                profile.dx(new ProxyList());
-                                profile.ll().Add(proxy);
+                                profile.Proxies = new ProxyList();
+                                profile.Proxies.Add(proxy);
                             }
                             else
                             {
-                                profile.dx((ProxyList)null);
+                                profile.Proxies = null;
                             }
 
                             changed = true;
@@ -142,7 +141,7 @@ sealed class RuleCommand : CommandBase
                         }
                     case "/endpoint:socks5":
                         {
-                            profile.dx(EndpointList.mj(args[++i]));
+                            profile.Ports = PortList.Parse(args[++i]);
                             changed = true;
                             break;
                         }
@@ -180,11 +179,11 @@ sealed class RuleCommand : CommandBase
 
         if (remove)
         {
-            state.lt().Remove(profile);
+            state.Rules.Remove(profile);
             changed = true;
         }
 
-        state.hh(changed);
+        state.Save(changed);
     }
 
     /// <summary>
@@ -192,73 +191,73 @@ sealed class RuleCommand : CommandBase
     /// works on a disabled (null) feature. An unparsable mapping or SSH endpoint throws, while an
     /// unparsable network falls back to a Single pattern holding the raw text.
     /// </summary>
-    static void AddFeature(ProxyProfile profile, string feature, string value)
+    static void AddFeature(Rule profile, string feature, string value)
     {
         switch (feature.ToLower())
         {
             case "socket":
             case "dexit_socket":
                 {
-                    HostItem item;
-                    // "path:/run/x.sock" yields a HostNameItem of "/run/x.sock"; Substring(5)
+                    Application item;
+                    // "path:/run/x.sock" yields an Application of "/run/x.sock"; Substring(5)
                     // drops the prefix.
                     if (value.StartsWith("path:"))
                     {
-                        item = new HostNameItem(value.Substring(5));
+                        item = new Application(value.Substring(5));
                     }
                     else
                     {
-                        item = new AddressRule(value);
+                        item = new Application(value);
                     }
 
-                    if (profile.lo() == null)
+                    if (profile.Applications == null)
                     {
-                        profile.dx(new HostList());
+                        profile.Applications = new AppList();
                     }
 
-                    profile.lo().Add(item);
+                    profile.Applications.Add(item);
                     break;
                 }
             case "network":
             case "dexit_network":
                 {
-                    HostRule rule = HostRule.ky(value);
+                    Address rule = Address.Parse(value);
 
                     if (rule == null)
                     {
-                        rule = new HostRule(PatternKind.Single, value, string.Empty);
+                        rule = new Address(AddressType.Single, value, string.Empty);
                     }
 
-                    if (profile.lm() == null)
+                    if (profile.Addresses == null)
                     {
-                        profile.dx(new HostRuleList());
+                        profile.Addresses = new AddressList();
                     }
 
-                    profile.lm().Add(rule);
+                    profile.Addresses.Add(rule);
                     break;
                 }
             case "socket_mapping":
                 {
-                    ForwardRule mapping = ForwardRule.cf(value);
+                    ForwardRule mapping = ForwardRule.Parse(value);
 
                     if (mapping == null)
                     {
                         throw new Exception("Socket exit endpoint '" + value + "' scheme is invalid");
                     }
 
-                    if (profile.lp() == null)
+                    if (profile.ForwardRules == null)
                     {
-                        profile.dx(new ForwardRuleList());
+                        profile.ForwardRules = new ForwardRuleList();
                     }
 
-                    profile.lp().Add(mapping);
+                    profile.ForwardRules.Add(mapping);
 
                     break;
                 }
             case "endpoint":
             case "endpoint_ssh":
                 {
-                    EndpointList endpoints = EndpointList.mj(value);
+                    PortList endpoints = PortList.Parse(value);
 
                     if (endpoints == null)
                     {
@@ -267,13 +266,13 @@ sealed class RuleCommand : CommandBase
 
                     // When no list exists, the parsed list is adopted as-is. Otherwise its
                     // endpoints are appended, duplicates included.
-                    if (profile.ln() == null)
+                    if (profile.Ports == null)
                     {
-                        profile.dx(endpoints);
+                        profile.Ports = endpoints;
                     }
                     else
                     {
-                        profile.ln().AddRange(endpoints);
+                        profile.Ports.AddRange(endpoints);
                     }
 
                     break;
@@ -289,39 +288,39 @@ sealed class RuleCommand : CommandBase
     /// Throws when the feature's list is null. A value with no match leaves the list unchanged, and
     /// at most one item is removed.
     /// </summary>
-    static void RemoveFeatureItem(ProxyProfile profile, string feature, string value)
+    static void RemoveFeatureItem(Rule profile, string feature, string value)
     {
         switch (feature.ToLower())
         {
             case "socket":
                 {
-                    if (profile.lo() == null)
+                    if (profile.Applications == null)
                     {
                         throw new Exception("Socket exit endpoint list not found");
                     }
 
-                    profile.lo().Remove(profile.lo().en(value));
+                    profile.Applications.Remove(profile.Applications.GetAppByPath(value));
 
                     break;
                 }
             case "network":
                 {
-                    if (profile.lm() == null)
+                    if (profile.Addresses == null)
                     {
                         throw new Exception("Network exit endpoint list not found");
                     }
 
-                    // The value is parsed the same way AddFeature stores it, so matching uses cv()
+                    // The value is parsed the same way AddFeature stores it, so matching uses FullHost
                     // of that normalised form rather than the raw text.
-                    HostRule rule = HostRule.ky(value) ?? new HostRule(PatternKind.Single, value, string.Empty);
+                    Address rule = Address.Parse(value) ?? new Address(AddressType.Single, value, string.Empty);
 
-                    value = rule.cv();
+                    value = rule.FullHost;
 
-                    foreach (HostRule item in profile.lm())
+                    foreach (Address item in profile.Addresses)
                     {
-                        if (item.cv() == value)
+                        if (item.FullHost == value)
                         {
-                            profile.lm().Remove(item);
+                            profile.Addresses.Remove(item);
                             // Leaving the loop right after Remove is required, because continuing
                             // a foreach over a modified List throws InvalidOperationException.
                             break;
@@ -332,18 +331,18 @@ sealed class RuleCommand : CommandBase
                 }
             case "socket_mapping":
                 {
-                    if (profile.lp() == null)
+                    if (profile.ForwardRules == null)
                     {
                         throw new Exception("Socket exit endpoint mapping list not found");
                     }
 
-                    foreach (ForwardRule item in profile.lp())
+                    foreach (ForwardRule item in profile.ForwardRules)
                     {
-                        // A mapping matches on either ch() or ci().
-                        if (item.ch() == value ||
-                            item.ci() == value)
+                        // A mapping matches on either Endpoint or Url.
+                        if (item.Endpoint == value ||
+                            item.Url == value)
                         {
-                            profile.lp().Remove(item);
+                            profile.ForwardRules.Remove(item);
                             break;
                         }
                     }
@@ -353,28 +352,28 @@ sealed class RuleCommand : CommandBase
             case "endpoint":
             case "endpoint_ssh":
                 {
-                    if (profile.ln() == null)
+                    if (profile.Ports == null)
                     {
                         throw new Exception("SSH endpoint list not found");
                     }
 
-                    EndpointList endpoints = EndpointList.mj(value);
+                    PortList endpoints = PortList.Parse(value);
 
                     if (endpoints == null)
                     {
                         throw new Exception("SSH exit endpoint '" + value + "' scheme is invalid");
                     }
 
-                    // Each parsed endpoint removes at most one existing entry with equal mi() and
-                    // he(). The inner break is needed for the same foreach reason.
-                    foreach (Endpoint item in endpoints)
+                    // Each parsed endpoint removes at most one existing entry with equal Port1 and
+                    // Port2. The inner break is needed for the same foreach reason.
+                    foreach (Port item in endpoints)
                     {
-                        foreach (Endpoint existing in profile.ln())
+                        foreach (Port existing in profile.Ports)
                         {
-                            if (existing.mi() == item.mi() &&
-                                existing.he() == item.he())
+                            if (existing.Port1 == item.Port1 &&
+                                existing.Port2 == item.Port2)
                             {
-                                profile.ln().Remove(existing);
+                                profile.Ports.Remove(existing);
                                 break;
                             }
                         }
@@ -393,28 +392,28 @@ sealed class RuleCommand : CommandBase
     /// Sets the feature to null. PrintFeature reports that as "Disabled", unlike an empty list,
     /// which prints "No item".
     /// </summary>
-    void DisableFeature(ProxyProfile profile, string feature)
+    void DisableFeature(Rule profile, string feature)
     {
         switch (feature.ToLower())
         {
             case "dexit_socket":
                 {
-                    profile.dx((HostList)null);
+                    profile.Applications = null;
                     break;
                 }
             case "dexit_network":
                 {
-                    profile.dx((HostRuleList)null);
+                    profile.Addresses = null;
                     break;
                 }
             case "socket_mapping":
                 {
-                    profile.dx((ForwardRuleList)null);
+                    profile.ForwardRules = null;
                     break;
                 }
             case "endpoint_ssh":
                 {
-                    profile.dx((EndpointList)null);
+                    profile.Ports = null;
                     break;
                 }
             default:
@@ -428,33 +427,33 @@ sealed class RuleCommand : CommandBase
     /// Replaces the feature with an empty list, discarding any items already there. "wininet" is
     /// accepted only here.
     /// </summary>
-    void EnableFeature(ProxyProfile profile, string feature)
+    void EnableFeature(Rule profile, string feature)
     {
         switch (feature.ToLower())
         {
             case "dexit_socket":
                 {
-                    profile.dx(new HostList());
+                    profile.Applications = new AppList();
                     break;
                 }
             case "dexit_network":
                 {
-                    profile.dx(new HostRuleList());
+                    profile.Addresses = new AddressList();
                     break;
                 }
             case "socket_mapping":
                 {
-                    profile.dx(new ForwardRuleList());
+                    profile.ForwardRules = new ForwardRuleList();
                     break;
                 }
             case "endpoint_ssh":
                 {
-                    profile.dx(new EndpointList());
+                    profile.Ports = new PortList();
                     break;
                 }
             case "wininet":
                 {
-                    profile.dx(new ProxyList());
+                    profile.Proxies = new ProxyList();
                     break;
                 }
             default:
@@ -468,27 +467,27 @@ sealed class RuleCommand : CommandBase
     /// Unlike the other switches, this one is case-sensitive, and an unknown feature prints
     /// nothing.
     /// </summary>
-    static void PrintFeature(ProxyProfile profile, string feature)
+    static void PrintFeature(Rule profile, string feature)
     {
         switch (feature)
         {
             case "proxies":
                 {
-                    // Emptiness is checked first, so an empty snapshot list prints "No proxy
+                    // Emptiness is checked first, so an empty blocked list prints "No proxy
                     // items" rather than the system-proxy line.
-                    if (profile.ll() == null || profile.ll().Count == 0)
+                    if (profile.Proxies == null || profile.Proxies.Count == 0)
                     {
                         Console.WriteLine("No proxy items");
                     }
-                    else if (profile.ll().IsSnapshot())
+                    else if (profile.Proxies.IsBlocked)
                     {
                         Console.WriteLine("Windows system proxy");
                     }
                     else
                     {
-                        foreach (ProxyEntry item in profile.ll())
+                        foreach (Proxy item in profile.Proxies)
                         {
-                            Console.WriteLine(item.ic());
+                            Console.WriteLine(item.Name);
                         }
                     }
 
@@ -496,19 +495,19 @@ sealed class RuleCommand : CommandBase
                 }
             case "dexit_socket":
                 {
-                    if (profile.lo() == null)
+                    if (profile.Applications == null)
                     {
                         Console.WriteLine("Disabled");
                     }
-                    else if (profile.lo().Count == 0)
+                    else if (profile.Applications.Count == 0)
                     {
                         Console.WriteLine("No item");
                     }
                     else
                     {
-                        foreach (HostItem item in profile.lo())
+                        foreach (Application item in profile.Applications)
                         {
-                            Console.WriteLine(item.ed());
+                            Console.WriteLine(item.Path);
                         }
                     }
 
@@ -516,19 +515,19 @@ sealed class RuleCommand : CommandBase
                 }
             case "dexit_network":
                 {
-                    if (profile.lm() == null)
+                    if (profile.Addresses == null)
                     {
                         Console.WriteLine("Disabled");
                     }
-                    else if (profile.lm().Count == 0)
+                    else if (profile.Addresses.Count == 0)
                     {
                         Console.WriteLine("No item");
                     }
                     else
                     {
-                        foreach (HostRule item in profile.lm())
+                        foreach (Address item in profile.Addresses)
                         {
-                            Console.WriteLine(item.cv());
+                            Console.WriteLine(item.FullHost);
                         }
                     }
 
@@ -536,44 +535,44 @@ sealed class RuleCommand : CommandBase
                 }
             case "endpoint_ssh":
                 {
-                    if (profile.ln() == null)
+                    if (profile.Ports == null)
                     {
                         Console.WriteLine("Disabled");
                     }
-                    else if (profile.ln().Count == 0)
+                    else if (profile.Ports.Count == 0)
                     {
                         Console.WriteLine("No item");
                     }
                     else
                     {
-                        Console.WriteLine(profile.ln().ToString());
+                        Console.WriteLine(profile.Ports.ToString());
                     }
 
                     break;
                 }
             case "socket_mapping":
                 {
-                    if (profile.lp() == null)
+                    if (profile.ForwardRules == null)
                     {
                         Console.WriteLine("Disabled");
                     }
-                    else if (profile.lp().Count == 0)
+                    else if (profile.ForwardRules.Count == 0)
                     {
                         Console.WriteLine("No item");
                     }
                     else
                     {
-                        foreach (ForwardRule item in profile.lp())
+                        foreach (ForwardRule item in profile.ForwardRules)
                         {
-                            // Entries where ku() holds print ci(); the rest print ch(), tagged by
-                            // ks().
-                            if (item.ku())
+                            // Entries where IsHttpWeb holds print Url; the rest print Endpoint,
+                            // tagged by IsHttp.
+                            if (item.IsHttpWeb)
                             {
-                                Console.WriteLine("[HTTP_WEB] " + item.ci());
+                                Console.WriteLine("[HTTP_WEB] " + item.Url);
                             }
                             else
                             {
-                                if (item.ks())
+                                if (item.IsHttp)
                                 {
                                     Console.Write("[HTTP] ");
                                 }
@@ -582,7 +581,7 @@ sealed class RuleCommand : CommandBase
                                     Console.Write("[SOCKS5] ");
                                 }
 
-                                Console.WriteLine(item.ch());
+                                Console.WriteLine(item.Endpoint);
                             }
                         }
                     }

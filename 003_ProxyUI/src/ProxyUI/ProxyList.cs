@@ -70,6 +70,18 @@ namespace ProxyUI {
       }
 
       /// <summary>
+      /// Exact, case-sensitive match on Name. The first match wins, and null means none.
+      /// </summary>
+      public Proxy FindByName(string entryName) {
+         foreach (Proxy item in this) {
+            if (item.Name == entryName) {
+               return item;
+            }
+         }
+         return null;
+      }
+
+      /// <summary>
       /// Выдает строку представляющую список
       /// </summary>
       public override string ToString() {

@@ -18,6 +18,7 @@ namespace ProxyUI
         AddressList addresses;
         PortList ports;
         AppList applications;
+        ForwardRuleList forwardRules;
 
         public Rule()
         {
@@ -41,6 +42,7 @@ namespace ProxyUI
             this.addresses = rule.addresses;
             this.ports = rule.ports;
             this.applications = rule.applications;
+            this.forwardRules = rule.forwardRules;
         }
 
         public int Id
@@ -89,6 +91,15 @@ namespace ProxyUI
         {
             get { return applications; }
             set { applications = value; }
+        }
+
+        /// <summary>
+        /// Socket mappings; null means the feature is off.
+        /// </summary>
+        public ForwardRuleList ForwardRules
+        {
+            get { return forwardRules; }
+            set { forwardRules = value; }
         }
 
         public string ProxiesString
@@ -217,6 +228,19 @@ namespace ProxyUI
         public RuleList(IEnumerable<Rule> list)
             : base(list)
         { }
+
+        public Rule FindByName(string name)
+        {
+            foreach (Rule profile in this)
+            {
+                // Names are compared with ordinal equality, so a lookup is case-sensitive and a
+                // duplicate name yields its first entry.
+                if (profile.Name == name)
+                    return profile;
+            }
+            // Returns null when no rule has the name, including on an empty list.
+            return null;
+        }
 
         public string ToString(string itemformat)
         {

@@ -32,6 +32,7 @@ namespace ProxyUI
 		XmlElement portsNode;
 		XmlElement destsNode;
 		XmlElement rulesNode;
+		XmlElement mappingsNode;
 
 		XmlDocument doc = new XmlDocument();
 
@@ -41,6 +42,7 @@ namespace ProxyUI
 		NodeMap applications = new NodeMap();
 		NodeMap configs = new NodeMap();
 		NodeMap chains = new NodeMap();
+		NodeMap mappings = new NodeMap();
 
 		public void Load() { ServiceConfigLoad(); }
 
@@ -68,6 +70,7 @@ namespace ProxyUI
 				else if (node.Name == "PortSets") portsNode = node as XmlElement;
 				else if (node.Name == "EndpointSets") destsNode = node as XmlElement;
 				else if (node.Name == "Rules") rulesNode = node as XmlElement;
+				else if (node.Name == "MappingSets") mappingsNode = node as XmlElement;
 			}
 
 			// Every section element is guaranteed to exist after this point; Save and the Read
@@ -79,6 +82,7 @@ namespace ProxyUI
 			if (portsNode == null)		portsNode	= AddMainChild("PortSets");
 			if (destsNode == null)		destsNode	= AddMainChild("EndpointSets");
 			if (rulesNode == null)		rulesNode	= AddMainChild("Rules");
+			if (mappingsNode == null)	mappingsNode	= AddMainChild("MappingSets");
 
 			// Load main sections maps
 
@@ -90,6 +94,7 @@ namespace ProxyUI
 			LoadMap(adrsNode, addresses, "HostSet");
 			LoadMap(portsNode, ports, "PortSet");
 			LoadMap(destsNode, destinations, "EndpointSet");
+			LoadMap(mappingsNode, mappings, "MappingSet");
 		}
 
 		public DateTime DateTime {
@@ -248,6 +253,7 @@ namespace ProxyUI
 			portsNode.InnerText = "";
 			destsNode.InnerText = "";
 			rulesNode.InnerText = "";
+			mappingsNode.InnerText = "";
 
 			doc.DocumentElement.SetAttribute("version", "1.1");
 
@@ -376,6 +382,9 @@ namespace ProxyUI
 				e.SetAttribute("applicationSetId", appsetid.ToString());
 			}
 
+			if (rule.ForwardRules != null)
+				e.SetAttribute("mappingSetId", SaveMappingList(rule.ForwardRules).ToString());
+
 			e.SetAttribute("label", rule.Name);
 
 			rulesNode.AppendChild(e);
@@ -444,6 +453,23 @@ namespace ProxyUI
 			}
 			portsNode.AppendChild(e);
 			id ++;
+			return id;
+		}
+
+		/// <summary>
+		/// The set's id is its position among the sets, which Save empties first.
+		/// </summary>
+		int SaveMappingList(ForwardRuleList list)
+		{
+			int id = mappingsNode.SelectNodes("MappingSet").Count;
+			XmlElement e = doc.CreateElement("MappingSet");
+			e.SetAttribute("id", id.ToString());
+			foreach(ForwardRule rule in list) {
+				XmlElement m = doc.CreateElement("Mapping");
+				m.SetAttribute("url", rule.Url);
+				e.AppendChild(m);
+			}
+			mappingsNode.AppendChild(e);
 			return id;
 		}
 
@@ -640,6 +666,19 @@ namespace ProxyUI
 				appList.Add(new Application(e.GetAttribute("path")));
 			}
 			return appList;
+		}
+
+		ForwardRuleList ReadMappingList(int id)
+		{
+			if (!mappings.ContainsKey(id)) return null;
+			ForwardRuleList list = new ForwardRuleList();
+			foreach(XmlNode n in mappings[id].ChildNodes) {
+				XmlElement e = n as XmlElement;
+				if (e == null || e.Name != "Mapping") continue;
+				ForwardRule rule = ForwardRule.Parse(e.GetAttribute("url"));
+				if (rule != null) list.Add(rule);
+			}
+			return list;
 		}
 
 		PortList ReadPortList(int id, object globalGroups)
@@ -846,6 +885,14 @@ namespace ProxyUI
 						// Addresses and ports both come from the same destination set, through its
 						// Endpoint's hostSetId and portSetId.
 						r.Ports = ReadPortList(i, null);
+					}
+				}
+
+				a = ruleElem.GetAttributeNode("mappingSetId");
+				if (a != null && a.Value != "") {
+					int i = 0;
+					if (int.TryParse(a.Value, out i)) {
+						r.ForwardRules = ReadMappingList(i);
 					}
 				}
 
