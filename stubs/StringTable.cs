@@ -3,8 +3,14 @@
 // stand-in returns a placeholder for each id ("#" and the id), never the hidden text.
 static class StringTable
 {
+	// Ids the code sets as a file dialog's filter: their placeholder takes a filter's form
+	// ("#id|*.*"), since a file dialog refuses any other text.
+	static readonly int[] filters = { 1034129785, 1034131177 };
+
 	public static string Get(int id)
 	{
+		if (System.Array.IndexOf(filters, id) >= 0)
+			return "#" + id + "|*.*";
 		return "#" + id;
 	}
 

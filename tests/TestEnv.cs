@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Serialization;
 using BeltaTro.Managed;
 using Xunit;
@@ -58,6 +60,48 @@ namespace BeltaTro.Tests
         {
             using (FileStream stream = File.OpenRead(path))
                 return (RelayManager.StateFile)new XmlSerializer(typeof(RelayManager.StateFile)).Deserialize(stream);
+        }
+
+        /// <summary>
+        /// Runs the action and answers each modal window it opens with the window's accept (else
+        /// cancel) button, as a user would; gives each window's caption and texts, in order.
+        /// </summary>
+        public static List<string> AnswerDialogs(Action action)
+        {
+            List<string> seen = new List<string>();
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 200;
+                timer.Tick += delegate
+                {
+                    Form top = null;
+                    foreach (Form form in System.Windows.Forms.Application.OpenForms)
+                        if (form.Modal)
+                            top = form;
+                    if (top == null)
+                        return;
+                    // A message box draws its message rather than holding it in a control.
+                    FieldInfo message = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    seen.Add(top.Text + "\n" + (message != null ? message.GetValue(top) : "") + Texts(top));
+                    (top.AcceptButton ?? top.CancelButton).PerformClick();
+                };
+                timer.Start();
+                action();
+            }
+            return seen;
+        }
+
+        static string Texts(Control control)
+        {
+            string texts = "";
+            foreach (Control child in control.Controls)
+                texts += "\n" + child.Text + Texts(child);
+            return texts;
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
     }
 }

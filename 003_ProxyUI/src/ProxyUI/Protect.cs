@@ -1,3 +1,6 @@
+using System;
+using System.Security.Principal;
+
 namespace ProxyUI {
    static class Protect {
       public static string HardwareId {
@@ -33,5 +36,34 @@ namespace ProxyUI {
          }
       }
 
+      /// <summary>
+      /// The account the program runs under, as the system names it (domain and user on Windows,
+      /// the user name under Mono).
+      /// </summary>
+      public static string GetAccountDetails() {
+         return WindowsIdentity.GetCurrent().Name;
+      }
+
+      public static string GetAccountName() {
+         return Environment.UserName;
+      }
+
+      /// <summary>
+      /// The role the process holds when it runs elevated; empty when it does not. Under Mono the
+      /// administrator role is held by root.
+      /// </summary>
+      public static string GetElevationDetails() {
+         if (new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator))
+            return WindowsBuiltInRole.Administrator.ToString();
+         return string.Empty;
+      }
+
+      /// <summary>
+      /// Normal rights: any account but a guest. Mono reports no account in the user role, so that
+      /// role is not asked.
+      /// </summary>
+      public static bool IsRunningWithNormalRights() {
+         return !new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Guest);
+      }
    }
 }
