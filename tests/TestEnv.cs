@@ -65,8 +65,9 @@ namespace BeltaTro.Tests
         /// <summary>
         /// Runs the action and answers each modal window it opens with the window's accept (else
         /// cancel) button, as a user would; gives each window's caption and texts, in order.
+        /// The handler, if any, acts on each window first; true means it has answered it.
         /// </summary>
-        public static List<string> AnswerDialogs(Action action)
+        public static List<string> AnswerDialogs(Action action, Func<Form, bool> handle = null)
         {
             List<string> seen = new List<string>();
             using (Timer timer = new Timer())
@@ -83,7 +84,8 @@ namespace BeltaTro.Tests
                     // A message box draws its message rather than holding it in a control.
                     FieldInfo message = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     seen.Add(top.Text + "\n" + (message != null ? message.GetValue(top) : "") + Texts(top));
-                    (top.AcceptButton ?? top.CancelButton).PerformClick();
+                    if (handle == null || !handle(top))
+                        (top.AcceptButton ?? top.CancelButton).PerformClick();
                 };
                 timer.Start();
                 action();
