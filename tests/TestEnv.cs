@@ -17,7 +17,8 @@ namespace BeltaTro.Tests
     /// </summary>
     static class TestEnv
     {
-        public static readonly string BinDir = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
+        // The build folder, not the runner's shadow copy of the loaded assemblies.
+        public static readonly string BinDir = Path.GetDirectoryName(new Uri(typeof(TestEnv).Assembly.CodeBase).LocalPath);
 
         static TestEnv()
         {
