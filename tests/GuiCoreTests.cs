@@ -137,9 +137,11 @@ namespace BeltaTro.Tests
                 F<ToolStripMenuItem>(form, "miAutorun").PerformClick();
                 Assert.Equal(F<ToolStripMenuItem>(form, "miAutorun").Checked, Globals.Settings.Autorun);
 
-                TestEnv.AnswerNextDialog("Yes");
+                TestEnv.AnswerNextDialog("Yes", d => F<CheckBox>(d, "checkNoAsk").Checked = true);
                 F<ToolStripMenuItem>(form, "miProcessDirect").PerformClick();
                 Assert.True(Globals.ServiceConfig.ProcessDirect);
+                // "Don't ask again" is kept in UI.xml.
+                Assert.Contains("qprocessdirect=\"0\"", File.ReadAllText(TestEnv.DataFile("UI.xml")));
 
                 string said = null;
                 TestEnv.AnswerNextDialog("OK", d => said = d.Text);

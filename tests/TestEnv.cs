@@ -22,7 +22,13 @@ namespace BeltaTro.Tests
 
         static TestEnv()
         {
-            Directory.CreateDirectory(ProxyUI.Globals.DataDir.Replace('\\', '/'));
+            // The tests start as after a fresh install: an empty data folder, and the program's
+            // shared state built again from it.
+            string data = ProxyUI.Globals.DataDir.Replace('\\', '/');
+            Directory.CreateDirectory(data);
+            foreach (string file in Directory.GetFiles(data))
+                File.Delete(file);
+            typeof(ProxyUI.Globals).TypeInitializer.Invoke(null, null);
             // In the test host the program folder is the host's; point it at the built programs
             // so the languages folder and the helper programs are found as beside the exe.
             typeof(ProxyUI.Globals).GetField("appDir", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, BinDir + "/");
