@@ -161,20 +161,26 @@ namespace BeltaTro.Tests
         [Fact]
         public void AbortConnectionRemovesItAndColumnChoiceIsKept()
         {
-            string state = TestEnv.StartService(TestEnv.Connection(1, "/opt/apps/browser.exe", "localhost", 1, 2),
-                TestEnv.Connection(2, "/opt/apps/mail.exe", "mail.local", 3, 4));
+            string state = TestEnv.StartService(TestEnv.Connection(1, "/opt/apps/alpha.exe", "localhost", 1, 2),
+                TestEnv.Connection(2, "/opt/apps/beta.exe", "mail.local", 3, 4), TestEnv.Connection(3, "/opt/apps/gamma.exe", "news.local", 5, 6));
             using (var form = new MainForm())
             {
                 form.Show();
                 System.Windows.Forms.Application.DoEvents();
                 ConnectionsView view = F<ConnectionsView>(form, "connectionsPage");
-                view.dataGrid.CurrentCell = view.dataGrid.Rows[0].Cells[2];
+                // Sorted by name, then a refresh from the service, as the timer does, before the user's choice.
+                view.dataGrid.Sort(view.dataGrid.Columns["NameColumn"], System.ComponentModel.ListSortDirection.Ascending);
+                Globals.Service.Update();
+                view.dataGrid.CurrentCell = view.dataGrid.Rows[1].Cells[2];
                 System.Windows.Forms.Application.DoEvents();
+                uint chosen = ((Connection)view.dataGrid.Rows[1].DataBoundItem).Id;
                 TestEnv.AnswerNextDialog("Yes");
                 view.GetType().GetMethod("dataGrid_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(view, new object[] { view.dataGrid, new KeyEventArgs(Keys.Delete) });
-                Assert.Single(TestEnv.ReadService(state).state.activeConnections);
-                Assert.Equal(1, view.dataGrid.Rows.Count);
+                BeltaTro.Managed.ConnectionInfo[] left = TestEnv.ReadService(state).state.activeConnections;
+                Assert.Equal(2, left.Length);
+                Assert.DoesNotContain(left, c => c.id == chosen);
+                Assert.Equal(2, view.dataGrid.Rows.Count);
                 view.dataGrid.Columns["HostColumn"].Visible = false;
                 form.Close();
             }

@@ -90,6 +90,10 @@ namespace ProxyUI {
 			int oldHOff = dataGrid.HorizontalScrollingOffset;
 
 			list.Refresh();
+			// Mono's grid raises no DataBindingComplete after a Reset, so the same work is done here
+			// once the grid is bound.
+			if (dataGrid.DataSource != null)
+				dataGrid_DataBindingComplete(dataGrid, null);
 			UpdateScrollBar();
 
 			// The list may have shrunk, so the old first row is clamped. Index 10 with 4 rows
