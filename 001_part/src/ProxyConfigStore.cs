@@ -59,6 +59,7 @@ sealed class ProxyConfigStore
 		// added as a child of it.
 		_Doc.LoadXml("<" + SectionType.AccessSection + "> </" + SectionType.AccessSection + ">");
 
+		_GeneralElement = AppendNewChild(SectionType.GeneralSection);
 		_AccessElement = AppendNewChild(SectionType.AccessSection);
 		_UsersElement = AppendNewChild(SectionType.AccessGroup);
 		_IPV4RangesElement = AppendNewChild(SectionType.NetworkGroup);
@@ -81,6 +82,8 @@ sealed class ProxyConfigStore
 	{
 
 		_Doc.Load(reader);
+
+		_GeneralElement=_AccessElement=_UsersElement=_IPV4RangesElement=_FiltersElement=_CertificatesElement=_RelaysElement=_ChainsElement=_DefMaskElement=null;
 
 		#region Load Access Section Nodes
 
@@ -930,7 +933,7 @@ sealed class ProxyConfigStore
 		defaults.Hosts = new HostList();
 		// Slot 0 of the defhosts section is a built-in entry marked skip. Its host list holds the
 		// executing assembly's location and *.html beside it.
-		string baseDir = Assembly.GetExecutingAssembly().CodeBase;
+		string baseDir = Assembly.GetExecutingAssembly().Location;
 
 		defaults.Hosts.Add(new AddressRule(Path.Combine(Path.GetDirectoryName(baseDir),@"*.html")));
 		defaults.Hosts.Add(new AddressRule(baseDir));
@@ -968,7 +971,7 @@ sealed class ProxyConfigStore
 
 		// UseMainProxy takes priority over any Proxies list.
 		if ( dataFilt.UseMainProxy )
-			xel.SetAttribute(AttributeType.IsChain,ValueType.False);
+			xel.SetAttribute(AttributeType.IsChain,0.ToString());
 		else if ( dataFilt.Proxies!=null )
 		{
 			nowIP=dataRelay.ProxyIndex;
