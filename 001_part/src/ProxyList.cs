@@ -136,7 +136,7 @@ sealed class ProxyList : List<ProxyEntry>
                             type = ProxyUI.ProxyType.SOCKS5;
                             continue;
                         case "https":
-                            type = ProxyUI.ProxyType.SOCKS5;
+                            type = ProxyUI.ProxyType.HTTP;
                             continue;
                         case "socks4":
                             type = ProxyUI.ProxyType.SOCKS4;
@@ -155,7 +155,7 @@ sealed class ProxyList : List<ProxyEntry>
 
                 if (token.StartsWith("/Q:"))
                 {
-                    pacUrl = token;
+                    pacUrl = token.Substring(3);
                     continue;
                 }
 
