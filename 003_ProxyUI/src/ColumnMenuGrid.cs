@@ -372,7 +372,7 @@ public sealed class ColumnMenuGrid : System.Windows.Forms.DataGridView
         base.OnCellPainting(e);
         if (e.Handled)
             return;
-        if (e.RowIndex < 0 && _CustomColumnHeaderPainting)
+        if (e.RowIndex < 0 && e.ColumnIndex >= 0 && _CustomColumnHeaderPainting)
         {
             DataGridViewColumn Column = this.Columns[e.ColumnIndex];
             if (System.Windows.Forms.VisualStyles.VisualStyleRenderer.IsSupported && System.Windows.Forms.VisualStyles.VisualStyleRenderer.IsElementDefined(System.Windows.Forms.VisualStyles.VisualStyleElement.Header.Item.Normal))
@@ -855,7 +855,8 @@ public sealed class ColumnMenuGrid : System.Windows.Forms.DataGridView
             if (oldDragOverRow >= 0)
                 this.Invalidate(GetDragFeedback(oldDragOverRow));
             DragOverRow = row;
-            this.Invalidate(GetDragFeedback(DragOverRow));
+            if (DragOverRow >= 0)
+                this.Invalidate(GetDragFeedback(DragOverRow));
         }
         if (DragOverRow >= 0)
         {
