@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using Interfaces;
 
 namespace Common {
@@ -52,7 +53,7 @@ namespace Common {
 			XmlAttribute attr = node.Attributes[Property];
 			double val = Default;
 			try {
-				val = Convert.ToDouble(attr.Value);
+				val = Convert.ToDouble(attr.Value, CultureInfo.InvariantCulture);
 			} catch {
 			}
 			return val;
