@@ -14,6 +14,7 @@ namespace Common {
 		string mainFolder = "";
 		string lang = "";
 		string xPathQuery = "";
+		bool canSave = true;
 
 		public TranslatorXML(string folder) {
 			mainFolder = folder;
@@ -26,11 +27,14 @@ namespace Common {
 
 		private void Load() {
 			doc = new XmlDocument();
+			string path = Path.Combine(mainFolder, lang + ".xml");
+			canSave = true;
 			try {
 				// Any failure to read the file, including a missing file, falls back to an empty
-				// Lang document, so later saves create the file.
-				doc.Load(Path.Combine(mainFolder, lang + ".xml"));
+				// Lang document; later saves create the file only when it was missing.
+				doc.Load(path);
 			} catch {
+				canSave = !File.Exists(path);
 				doc.LoadXml(@"<?xml version=""1.0"" encoding=""windows-1251"" ?><Lang></Lang>");
 			}
 		}
@@ -137,6 +141,9 @@ namespace Common {
 		}
 
 		public void Save() {
+			if (!canSave) {
+				return;
+			}
 			doc.Save(Path.Combine(mainFolder, Language + ".xml"));
 		}
 
