@@ -95,7 +95,7 @@ public sealed class XmlDataStore : Translator, ICloneable
         if (xpath == null) return false;
 
         _xpath = string.Format(
-                "/root/*/{0}", "[" + string.Join("][", xpath) + "]");
+                "/root/*/*{0}", "[" + string.Join("][", xpath) + "]");
 
         return true;
     }
