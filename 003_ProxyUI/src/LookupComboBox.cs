@@ -154,7 +154,7 @@ sealed class LookupComboBox : ComboBox
     void SelectItemType(ItemKind itemType)
     {
         // When the kind is missing the index is -1, which clears the selection, and the handler
-        // that follows then fails on the null item.
+        // that follows then does nothing.
         SetSelectedIndex(IndexOfItemType(itemType));
         SelectedItemIndexChagend();
     }
@@ -195,6 +195,7 @@ sealed class LookupComboBox : ComboBox
         if (index >= 0 && GetSelectedKind() == ItemKind.Entry)
         {
             item = GetSelectedAccount();
+            index = -1;
         }
 
         Items.Clear();
@@ -254,6 +255,10 @@ sealed class LookupComboBox : ComboBox
     void SelectedItemIndexChagend()
     {
         Token item = GetSelectedItem();
+        if (item == null)
+        {
+            return;
+        }
         // The item that opens the editor is a command, so it is never left selected; the prior
         // choice is put back before the editor opens.
         if (item.GetKind() == ItemKind.Settings)
