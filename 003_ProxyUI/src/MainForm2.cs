@@ -144,6 +144,8 @@ public sealed class MainForm2 : Form
     {
         allConnections.Clear();
         activeConnections.Clear();
+        totalBytesIn = 0;
+        totalBytesOut = 0;
         FetchNewConnections();
         RefreshView();
     }
@@ -310,11 +312,17 @@ public sealed class MainForm2 : Form
         // cleared.
         var copyOfActive = new List<SessionRecord>(activeConnections);
         activeConnections.Clear();
+        int idx = 0;
         foreach (var acon in copyOfActive)
         {
+            idx++;
             r.offset = acon.Id;
             var updatedLog = AppRuntime.GetLauncher().zq(r);
-            if (updatedLog == null) return true;
+            if (updatedLog == null)
+            {
+                activeConnections.AddRange(copyOfActive.GetRange(idx - 1, copyOfActive.Count - idx + 1));
+                return true;
+            }
 
             // If the record is gone, or a different Id comes back at that offset, the row is
             // marked Ignored and is not asked for again.
