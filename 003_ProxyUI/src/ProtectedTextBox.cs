@@ -47,7 +47,7 @@ internal sealed class ProtectedTextBox : TextBox {
 			// A fresh edit or an empty stored value means the typed text is encrypted on each
 			// read, so two reads can give different strings for the same input.
 			if (this.edited || this.cryptedText == string.Empty) {
-				string result = base.Text;
+				string result = this.edited ? base.Text : string.Empty;
 
 				var encoding = new UTF8Encoding ();
 				byte[] data = encoding.GetBytes (result);
