@@ -263,8 +263,14 @@ internal sealed partial class ProxyChainTester
     {
         // Per-run fields are reset here because the tester instance is reused across runs.
         _hopIndex = 0;
-        _state = ChainState.Running;
         _lastDetails = string.Empty;
+        lock (_sync)
+        {
+            // A cancel that arrived before the worker got here is kept.
+            if (_state == ChainState.Cancelled)
+                return false;
+            _state = ChainState.Running;
+        }
 
         bool result = false;
 
@@ -466,7 +472,7 @@ internal sealed partial class ProxyChainTester
                     case BeltaTro.ChainEvent.Connected:
                         // After the last hop connects, data goes to the target; else the next
                         // proxy in the chain is logged.
-                        if (hop == _chain.Count)
+                        if (_hopIndex + 1 >= _chain.Count)
                             Log(ProgressKind.SendData,
                                 Localize(StringTable.Get(1034125498), StringTable.Get(1034125484)));
                         else
