@@ -81,6 +81,8 @@ sealed class ProxyConfigDocument
     {
         document.XmlResolver = null;
         document.Load(reader);
+        settingsElement = proxiesElement = chainsElement = applicationsElement = addressesElement = null;
+        portsElement = bindingsElement = accountsElement = profilesElement = null;
         foreach (XmlNode node in GetRootElement().ChildNodes)
         {
             if (node.Name == StringTable.Get(1034138828))
