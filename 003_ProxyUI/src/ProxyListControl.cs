@@ -309,13 +309,14 @@ internal sealed class ProxyListControl : UserControl
 
         // The item is removed and reinserted at the adjacent index. The list is then rebound so
         // that the grid's row order follows the new order.
+        int column = grid.CurrentCellAddress.X;
         list.RemoveAt(index);
         list.Insert(index - 1, value);
         this.grid.DataSource = null;
         this.grid.DataSource = list;
         // The current cell is moved by one row so that the selection follows the moved item. Its
         // column stays the same.
-        grid.CurrentCell = grid[grid.CurrentCellAddress.X, grid.CurrentCellAddress.Y - 1];
+        grid.CurrentCell = grid[column, index - 1];
         ChangeDisabledRowsAppearance();
 
         if (ListChanged != null)
