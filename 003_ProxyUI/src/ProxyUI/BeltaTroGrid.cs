@@ -196,7 +196,7 @@ namespace ProxyUI
 
             // Only header cells (RowIndex < 0) are custom-painted, and only in gray-on-disable
             // mode. This restores the themed look lost when visual styles were turned off.
-            if (e.RowIndex < 0 && grayOnDisable)
+            if (e.RowIndex < 0 && e.ColumnIndex >= 0 && grayOnDisable)
             {
                 DataGridViewColumn col = Columns[e.ColumnIndex];
 
@@ -826,13 +826,20 @@ namespace ProxyUI
                 return;
             }
 
+            DataGridViewRow dragRow = (DataGridViewRow)e.Data.GetData(typeof(DataGridViewRow));
+            if (dragRow.DataGridView != this)
+            {
+                e.Effect = DragDropEffects.None;
+                return;
+            }
+
             Point clientPoint = PointToClient(new Point(e.X, e.Y));
             HitTestInfo hitTest = HitTest(clientPoint.X, clientPoint.Y);
             int targetRow = hitTest.RowIndex;
 
-            if (hitTest.Type == DataGridViewHitTestType.None)
+            if (hitTest.Type == DataGridViewHitTestType.None && RowCount > 0)
             {
-                // With no rows, RowCount - 1 is -1, and GetRowDisplayRectangle may then throw.
+                // With no rows, RowCount - 1 would be -1, so an empty grid is skipped here.
                 Rectangle lastRowRect = GetRowDisplayRectangle(RowCount - 1, true);
                 // This is the blank area below the last row, excluding the bottom border pixel.
                 // Dropping there targets the divider after the last row, which is index RowCount.
@@ -852,7 +859,8 @@ namespace ProxyUI
                 }
 
                 currentDragRowIndex = targetRow;
-                Invalidate(GetDividerRect(currentDragRowIndex));
+                if (currentDragRowIndex >= 0)
+                    Invalidate(GetDividerRect(currentDragRowIndex));
             }
 
             if (currentDragRowIndex >= 0)
