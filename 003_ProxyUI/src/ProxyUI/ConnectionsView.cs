@@ -281,6 +281,11 @@ namespace ProxyUI {
 		}
 
 		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				Globals.Service.Connections.OnAddConnection -= Connections_OnAddConnection;
+				Globals.Service.Connections.OnRemoveConnection -= Connections_OnRemoveConnection;
+				Globals.Service.Connections.OnChanges -= Connections_OnChanges;
+			}
 			if (disposing && (components != null)) {
 				components.Dispose();
 			}
