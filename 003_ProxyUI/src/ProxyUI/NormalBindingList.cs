@@ -143,9 +143,9 @@ namespace ProxyUI {
          if (key != null) {
             for (int i = 0; i < Count; i++) {
                T item = Items[i];
-               // A null property value here throws, so searching a property that can be null is
-               // unsafe for items before the match.
-               if (propInfo.GetValue(item, null).Equals(key))
+               // Items whose property value is null are skipped.
+               object value = propInfo.GetValue(item, null);
+               if (value != null && value.Equals(key))
                   return i;
             }
          }
@@ -204,15 +204,17 @@ namespace ProxyUI {
          }
          // Values must implement IComparable and be comparable to each other, or this cast throws.
          int result = ((IComparable)xValue).CompareTo(yValue);
-         // Equal values are ordered by hash code so that distinct items never compare as equal;
-         // items with the same hash code compare as -1 both ways.
+         // Equal values are ordered by hash code so that distinct items rarely compare as equal;
+         // items with the same hash code compare as equal.
          if (result == 0) {
             if (object.ReferenceEquals(x, y))
                return 0;
             else if (x.GetHashCode() > y.GetHashCode())
                return 1;
-            else
+            else if (x.GetHashCode() < y.GetHashCode())
                return -1;
+            else
+               return 0;
 
          }
          return ((IComparable)xValue).CompareTo(yValue);
