@@ -96,6 +96,7 @@ namespace ProxyUI {
 
 			if (index >= 0 && SelectedItem.Type == ProxyComboItemType.Proxy) {
 				selectedProxy = SelectedProxy;
+				index = -1;
 			}
 
 			Items.Clear();
@@ -116,7 +117,7 @@ namespace ProxyUI {
 			}
 
 			Items.Add(ProxyComboItem.CreateNew(Globals.GetString("NewProxy", "New proxy...")));
-			// With nothing selected before, the main proxy row becomes the default.
+			// With nothing selected before, or a selected proxy that is gone, the main proxy row becomes the default.
 			if (index < 0) { index = 0;}
 			SelectedIndex = index;
 			lastProxyItem = SelectedItem;
