@@ -96,6 +96,7 @@ namespace BeltaTro
                 if (client != null)
                 {
                     void* free = Module1.bpz(client, 1u);
+                    client = null;
                 }
             }
 
