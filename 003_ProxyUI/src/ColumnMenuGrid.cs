@@ -834,10 +834,17 @@ public sealed class ColumnMenuGrid : System.Windows.Forms.DataGridView
             return;
         }
 
+        DataGridViewRow dragRow = (DataGridViewRow)(e.Data.GetData(typeof(DataGridViewRow)));
+        if (dragRow.DataGridView != this)
+        {
+            e.Effect = DragDropEffects.None;
+            return;
+        }
+
         Point locationOnGrid = this.PointToClient(new Point(e.X, e.Y));
         HitTestInfo hitTest = this.HitTest(locationOnGrid.X, locationOnGrid.Y);
         int row = hitTest.RowIndex;
-        if (hitTest.Type == DataGridViewHitTestType.None)
+        if (hitTest.Type == DataGridViewHitTestType.None && RowCount > 0)
         {
             // Handle the situation where the mouse is under all rows; this enables dragging to end of grid
             Rectangle lastRow = GetRowDisplayRectangle(RowCount - 1, true);
