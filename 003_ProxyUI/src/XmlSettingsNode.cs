@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Settings are attributes of a single XmlNode. A null node reads as empty; every write saves the
@@ -59,7 +60,7 @@ public sealed class XmlSettingsNode : IConfigNode, ICloneable
         double value = r;
         try
         {
-            value = Convert.ToDouble(xmlAttribute.Value);
+            value = Convert.ToDouble(xmlAttribute.Value, CultureInfo.InvariantCulture);
         }
         catch
         {
