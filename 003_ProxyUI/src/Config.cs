@@ -16,6 +16,7 @@ public sealed class XmlDataStore : Translator, ICloneable
     private string _path = string.Empty;
     private string _name = string.Empty;
     private string _xpath = string.Empty;
+    private bool _canSave = true;
 
     public XmlDataStore(string path)
     {
@@ -42,17 +43,21 @@ public sealed class XmlDataStore : Translator, ICloneable
 
     /// <summary>
     /// Loads "&lt;name&gt;s.xml" from the store's path. A missing or unparsable file falls back to
-    /// an empty &lt;root /&gt;, so _document is never left null after a load.
+    /// an empty &lt;root /&gt;, so _document is never left null after a load. Saves then create
+    /// the file only when it was missing.
     /// </summary>
     void _load()
     {
         _document = new XmlDocument();
+        string file = Path.Combine(_path, _name + "s.xml");
+        _canSave = true;
         try
         {
-            _document.Load(Path.Combine(_path, _name + "s.xml"));
+            _document.Load(file);
         }
         catch
         {
+            _canSave = !File.Exists(file);
             _document.LoadXml("<root />");
         }
     }
@@ -187,6 +192,7 @@ public sealed class XmlDataStore : Translator, ICloneable
 
     public void Save()
     {
+        if (!_canSave) return;
         _document.Save(Path.Combine(_path, FileName() + "s.xml"));
     }
 
