@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml;
 using ProxyUI;
@@ -184,6 +185,9 @@ namespace BeltaTro.Tests
         {
             using (MainForm form = Start())
             {
+                // A login with an empty password: the box shows only its placeholder.
+                Globals.Proxies[1].UseAuthentication = true;
+                Globals.Proxies[1].Login = "user";
                 // Cancel first: the saved port stays.
                 foreach (Action<Form> close in new Action<Form>[] { d => d.Close(), Ok })
                     OpenProxies(form,
@@ -195,6 +199,8 @@ namespace BeltaTro.Tests
                             close(d);
                         }));
                 Assert.Equal(new[] { "Used 1080", "Free 8118" }, SavedProxies());
+                byte[] password = ProtectedData.Unprotect(Convert.FromBase64String(Globals.Proxies[1].Password), new byte[7], DataProtectionScope.LocalMachine);
+                Assert.Equal("", System.Text.Encoding.UTF8.GetString(password));
             }
         }
 

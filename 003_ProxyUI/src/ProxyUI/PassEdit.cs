@@ -53,7 +53,8 @@ namespace ProxyUI
                     return origPass;
                 }
 
-                string str = base.Text;
+                // An untouched box shows only the placeholder, so it stands for an empty password.
+                string str = hasChanges ? base.Text : "";
                 UTF8Encoding encoder = new UTF8Encoding();
                 byte[] unprotectedTextBytes = encoder.GetBytes(str);
                 // LocalMachine scope ties the result to this computer: any account here can
