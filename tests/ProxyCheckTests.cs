@@ -154,6 +154,20 @@ namespace BeltaTro.Tests
         }
 
         [Fact]
+        public void CancelBeforeTheCheckBeginsIsKept()
+        {
+            ProxyChecker checker = new ProxyChecker();
+            bool completed = false, cancelled = false;
+            checker.Completed += (level, message, details) => completed = true;
+            // The first status comes while the test is prepared, before the checker connects.
+            checker.StatusChanged += (status, message) => { if (!cancelled) { cancelled = true; checker.AsyncAbort(); } };
+            Assert.True(checker.StartTest(NewProxy(ProxyType.HTTP, servers.HttpPort, "", ""), ProxyUI.Globals.Settings.TestWebSite));
+            Assert.True(checker.Wait(30000));
+            Assert.Equal(ProxyChecker.Result.Abort, checker.LastResult);
+            Assert.False(completed);
+        }
+
+        [Fact]
         public void DetectFindsProxyType()
         {
             Assert.Equal(ProxyType.SOCKS5, Detect(servers.SocksPort));

@@ -285,8 +285,12 @@ namespace ProxyUI
 		private bool ExecuteCheck(string destHost, ushort destPort, List<ProxyConfig> chain)
 		{
 			this.proxyNum = 0;
-			this.result = ProxyChecker.Result.None;
 			this.lastInternalMessage = "";
+			// Start has set None; an abort that came before the worker got here is kept.
+			if (this.result == ProxyChecker.Result.Abort)
+			{
+				return false;
+			}
 			bool result = false;
 			if (this.isTest)
 			{
