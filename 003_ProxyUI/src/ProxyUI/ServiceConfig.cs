@@ -59,6 +59,7 @@ namespace ProxyUI
 			// below are created fresh instead of the load failing.
 			try { docTime = File.GetLastWriteTime(fileName); doc.Load(fileName); }
 			catch { doc.AppendChild(doc.CreateElement("Config")); }
+			configsNode = chainsNode = appsNode = adrsNode = portsNode = destsNode = rulesNode = mappingsNode = null;
 
 			// Parse main sections
 
