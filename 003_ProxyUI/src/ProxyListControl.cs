@@ -338,11 +338,12 @@ internal sealed class ProxyListControl : UserControl
         if (index >= list.Count - 1)
             return;
 
+        int column = grid.CurrentCellAddress.X;
         list.RemoveAt(index);
         list.Insert(index + 1, value);
         this.grid.DataSource = null;
         this.grid.DataSource = list;
-        grid.CurrentCell = grid[grid.CurrentCellAddress.X, grid.CurrentCellAddress.Y + 1];
+        grid.CurrentCell = grid[column, index + 1];
         ChangeDisabledRowsAppearance();
 
         if (ListChanged != null)

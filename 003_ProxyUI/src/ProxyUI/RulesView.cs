@@ -262,11 +262,13 @@ namespace ProxyUI
 			int i = ruleList.IndexOf(r);
 			if (i == 0)
 				return;
+			// Rebinding resets the current cell, so its column is taken first.
+			int column = dataGrid.CurrentCellAddress.X;
 			ruleList.RemoveAt(i);
 			ruleList.Insert(i - 1, r);
 			dataGrid.DataSource = null;
 			dataGrid.DataSource = ruleList;
-			dataGrid.CurrentCell = dataGrid[dataGrid.CurrentCellAddress.X, dataGrid.CurrentCellAddress.Y - 1];
+			dataGrid.CurrentCell = dataGrid[column, i - 1];
 			SetRowsStyle();
 
 			if (OnEditList != null)
@@ -284,11 +286,12 @@ namespace ProxyUI
 			int i = ruleList.IndexOf(r);
 			if (i >= ruleList.Count - 1)
 				return;
+			int column = dataGrid.CurrentCellAddress.X;
 			ruleList.RemoveAt(i);
 			ruleList.Insert(i + 1, r);
 			dataGrid.DataSource = null;
 			dataGrid.DataSource = ruleList;
-			dataGrid.CurrentCell = dataGrid[dataGrid.CurrentCellAddress.X, dataGrid.CurrentCellAddress.Y + 1];
+			dataGrid.CurrentCell = dataGrid[column, i + 1];
 			SetRowsStyle();
 
 			if (OnEditList != null)
