@@ -10,6 +10,13 @@ namespace ProxyUI
 	{
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				Globals.OnChanges -= Globals_OnChanges;
+				Globals.Service.Connections.OnChanges -= Connections_OnChanges;
+				Globals.Service.Activated -= Service_Activated;
+				Globals.Service.Deactivated -= Service_Deactivated;
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
