@@ -372,7 +372,7 @@ public sealed class ColumnMenuGrid : System.Windows.Forms.DataGridView
         base.OnCellPainting(e);
         if (e.Handled)
             return;
-        if (e.RowIndex < 0 && _CustomColumnHeaderPainting)
+        if (e.RowIndex < 0 && e.ColumnIndex >= 0 && _CustomColumnHeaderPainting)
         {
             DataGridViewColumn Column = this.Columns[e.ColumnIndex];
             if (System.Windows.Forms.VisualStyles.VisualStyleRenderer.IsSupported && System.Windows.Forms.VisualStyles.VisualStyleRenderer.IsElementDefined(System.Windows.Forms.VisualStyles.VisualStyleElement.Header.Item.Normal))
@@ -834,10 +834,17 @@ public sealed class ColumnMenuGrid : System.Windows.Forms.DataGridView
             return;
         }
 
+        DataGridViewRow dragRow = (DataGridViewRow)(e.Data.GetData(typeof(DataGridViewRow)));
+        if (dragRow.DataGridView != this)
+        {
+            e.Effect = DragDropEffects.None;
+            return;
+        }
+
         Point locationOnGrid = this.PointToClient(new Point(e.X, e.Y));
         HitTestInfo hitTest = this.HitTest(locationOnGrid.X, locationOnGrid.Y);
         int row = hitTest.RowIndex;
-        if (hitTest.Type == DataGridViewHitTestType.None)
+        if (hitTest.Type == DataGridViewHitTestType.None && RowCount > 0)
         {
             // Handle the situation where the mouse is under all rows; this enables dragging to end of grid
             Rectangle lastRow = GetRowDisplayRectangle(RowCount - 1, true);
@@ -855,7 +862,8 @@ public sealed class ColumnMenuGrid : System.Windows.Forms.DataGridView
             if (oldDragOverRow >= 0)
                 this.Invalidate(GetDragFeedback(oldDragOverRow));
             DragOverRow = row;
-            this.Invalidate(GetDragFeedback(DragOverRow));
+            if (DragOverRow >= 0)
+                this.Invalidate(GetDragFeedback(DragOverRow));
         }
         if (DragOverRow >= 0)
         {
