@@ -130,7 +130,7 @@ namespace ProxyUI
             if (e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back)
             {
                 if (!hasChanges)
-                    base.OnTextChanged((EventArgs)e);
+                    base.OnTextChanged(e);
                 hasChanges = true;
             }
         }

@@ -94,8 +94,7 @@ namespace ProxyUI
 
 		public void AsyncAbort()
 		{
-			object obj = this.thisLock;
-			lock (obj)
+			lock (this.thisLock)
 			{
 				// Abort only takes effect while the run is undecided, so a result that has already
 				// settled is not overwritten.
@@ -202,11 +201,11 @@ namespace ProxyUI
 
 		private void Check()
 		{
-			string text;
+			string destHost;
 			ushort destPort;
 			List<ProxyConfig> chain;
-			this.PrepareCheck(out text, out destPort, out chain);
-			if (this.ExecuteCheck(text, destPort, chain))
+			this.PrepareCheck(out destHost, out destPort, out chain);
+			if (this.ExecuteCheck(destHost, destPort, chain))
 			{
 				this.OnCompleteTest(ProxyChecker.ResultLevel.Success, ProxyChecker.GetString("TestOK", "Test successfully completed!", new string[0]), "");
 				return;
@@ -215,13 +214,13 @@ namespace ProxyUI
 			// can read LastResult.
 			if (this.result != ProxyChecker.Result.Abort)
 			{
-				this.CompleteWithError(text);
+				this.CompleteWithError(destHost);
 			}
 		}
 
 		private void CompleteWithError(string destHost)
 		{
-			string text = "";
+			string proxyHost = "";
 			Proxy proxy = null;
 			// proxyNum may point past the chain after the increment in CheckHandler, so the proxy
 			// is only read when the index is in range; otherwise the proxy name in the message
@@ -229,57 +228,57 @@ namespace ProxyUI
 			if (this.proxyNum >= 0 && this.chain.Count > this.proxyNum)
 			{
 				proxy = this.chain[this.proxyNum];
-				text = proxy.FullHost;
+				proxyHost = proxy.FullHost;
 			}
-			string text2 = ProxyChecker.GetString("EProxyNotWork", "Proxy not work!", new string[0]);
+			string message = ProxyChecker.GetString("EProxyNotWork", "Proxy not work!", new string[0]);
 			ProxyChecker.ResultLevel resultLevel = ProxyChecker.ResultLevel.Error;
 			switch (this.result)
 			{
 			case ProxyChecker.Result.NoProxyHost:
-				text2 = ProxyChecker.GetString("EProxyHost", "Can't find host {0}!", new string[]
+				message = ProxyChecker.GetString("EProxyHost", "Can't find host {0}!", new string[]
 				{
 					(proxy != null) ? proxy.Host : ""
 				});
 				break;
 			case ProxyChecker.Result.NoProxyConnect:
-				text2 = ProxyChecker.GetString("EProxyConnect", "Can't connect to \r\n{0}!", new string[]
+				message = ProxyChecker.GetString("EProxyConnect", "Can't connect to \r\n{0}!", new string[]
 				{
-					text
+					proxyHost
 				});
 				break;
 			case ProxyChecker.Result.NoProxy:
-				text2 = ProxyChecker.GetString("EProxy", "It is not proxy {0}!", new string[]
+				message = ProxyChecker.GetString("EProxy", "It is not proxy {0}!", new string[]
 				{
-					text
+					proxyHost
 				});
 				break;
 			case ProxyChecker.Result.IsHttpWeb:
-				text2 = ProxyChecker.GetString("EIsHTTPWEB", "Support only HTTP CONNECT proxy server!", new string[0]);
+				message = ProxyChecker.GetString("EIsHTTPWEB", "Support only HTTP CONNECT proxy server!", new string[0]);
 				break;
 			case ProxyChecker.Result.AuthError:
-				text2 = ProxyChecker.GetString("EAuth", "Login or password is invalid!", new string[0]);
+				message = ProxyChecker.GetString("EAuth", "Login or password is invalid!", new string[0]);
 				break;
 			case ProxyChecker.Result.NoDestinationHost:
-				text2 = ProxyChecker.GetString("EDestHost", "Can't find host {0}!", new string[]
+				message = ProxyChecker.GetString("EDestHost", "Can't find host {0}!", new string[]
 				{
 					destHost
 				});
 				break;
 			case ProxyChecker.Result.NoDestinationConnect:
-				text2 = ProxyChecker.GetString("EDestConnect", "Can't connect over proxy to {0}!", new string[]
+				message = ProxyChecker.GetString("EDestConnect", "Can't connect over proxy to {0}!", new string[]
 				{
 					this.destination
 				});
 				break;
 			case ProxyChecker.Result.NoHTTPServer:
-				text2 = ProxyChecker.GetString("EHTTPServer", "Connection success! \r\nInvalid HTTP server \r\n{0}", new string[]
+				message = ProxyChecker.GetString("EHTTPServer", "Connection success! \r\nInvalid HTTP server \r\n{0}", new string[]
 				{
 					this.destination
 				});
 				resultLevel = ProxyChecker.ResultLevel.Warning;
 				break;
 			}
-			this.OnCompleteTest(resultLevel, text2, this.lastInternalMessage);
+			this.OnCompleteTest(resultLevel, message, this.lastInternalMessage);
 		}
 
 		private bool ExecuteCheck(string destHost, ushort destPort, List<ProxyConfig> chain)
@@ -369,22 +368,12 @@ namespace ProxyUI
 
 		private void ChangeStatus_ConnectToHost(string desthost)
 		{
-			ProxyChecker.Status status = ProxyChecker.Status.ConnectToHost;
-			string key = "SDestConnect";
-			string msg = "Connecting with {0} over proxy...";
-			string[] array = new string[1];
-			array[0] = desthost;
-			this.ChangeStatus(status, ProxyChecker.GetString(key, msg, array));
+			this.ChangeStatus(ProxyChecker.Status.ConnectToHost, ProxyChecker.GetString("SDestConnect", "Connecting with {0} over proxy...", desthost));
 		}
 
 		private void ChangeStatus_ConnectToProxy(string host)
 		{
-			ProxyChecker.Status status = ProxyChecker.Status.ConnectToProxy;
-			string key = "SConnecting";
-			string msg = "Connecting to {0}...";
-			string[] array = new string[1];
-			array[0] = host;
-			this.ChangeStatus(status, ProxyChecker.GetString(key, msg, array));
+			this.ChangeStatus(ProxyChecker.Status.ConnectToProxy, ProxyChecker.GetString("SConnecting", "Connecting to {0}...", host));
 		}
 
 		private void OnCompleteTest(ProxyChecker.ResultLevel resultLevel, string message, string details)
@@ -406,25 +395,24 @@ namespace ProxyUI
 
 		private void CheckHandler(int linkNumber, ChainEvent chainEvent, string message)
 		{
-			object obj = this.thisLock;
-			lock (obj)
+			lock (this.thisLock)
 			{
 				// Only the first event that settles the outcome counts; once result leaves None,
 				// later callbacks from the chain are ignored, and an abort set under the same lock
 				// wins over them.
 				if (this.result == ProxyChecker.Result.None)
 				{
-					int num = 0;
-					int num2 = 1;
+					int destinationLink = 0;
+					int proxyLink = 1;
 					// In detect mode there is no destination, so link 0 is treated as the proxy
 					// link itself and the destination branch is moved to -2, which never matches.
 					if (!this.isTest)
 					{
-						num2 = num;
-						num = -2;
+						proxyLink = destinationLink;
+						destinationLink = -2;
 					}
 					this.lastInternalMessage = message;
-					if (linkNumber == num)
+					if (linkNumber == destinationLink)
 					{
 						switch (chainEvent)
 						{
@@ -472,8 +460,8 @@ namespace ProxyUI
 					else
 					{
 						// In a chain of several proxies every link reports here, while a single
-						// proxy only reports on link num2 (1 for a test, 0 for detection).
-						if (linkNumber == num2 || (this.chain != null && this.chain.Count > 1))
+						// proxy only reports on link proxyLink (1 for a test, 0 for detection).
+						if (linkNumber == proxyLink || (this.chain != null && this.chain.Count > 1))
 						{
 							// Link numbers look one-based for proxies, so link 3 maps to proxyNum
 							// 2; link 0 clamps to 0.
