@@ -119,7 +119,7 @@ namespace ProxyUI
             ITransItem ci = ti.GetSubItem(col.Name);
             if (ci != null) {
                col.Text = ci.Value;
-               col.Width = (int)ci["Width", (object)col.Width];
+               col.Width = (int)ci["Width", col.Width];
             }
          }
 
