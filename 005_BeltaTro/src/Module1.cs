@@ -8,7 +8,7 @@ using System.Security;
 /// plus process-wide static state. Every member is static. All calls skip the runtime stack walk
 /// for unmanaged-code permission, so checks happen only at link time.
 /// </summary>
-internal class Module1
+internal partial class Module1
 {
 	/// <summary>
 	/// Declarations with MethodImplOptions.Unmanaged and no DllImport are bound to native code
