@@ -331,12 +331,12 @@ sealed class ItemGridControl : UserControl
             grid.Columns.Remove(_dgvOutput);
         }
 
-        AppRuntime.GetLauncher().zs().SubscribeConnectionOpened(new ConnectionTracker.ConnectionHandler(delegate(NetworkConnection item)
+        AppRuntime.GetLauncher().GetConnections().SubscribeConnectionOpened(new ConnectionTracker.ConnectionHandler(delegate(NetworkConnection item)
         {
             _entryCollection.bgj(item);
         }));
 
-        AppRuntime.GetLauncher().zs().SubscribeConnectionClosed(new ConnectionTracker.ConnectionHandler(delegate(NetworkConnection item)
+        AppRuntime.GetLauncher().GetConnections().SubscribeConnectionClosed(new ConnectionTracker.ConnectionHandler(delegate(NetworkConnection item)
         {
             // A closed connection is dropped from the selection first, so a later delete cannot
             // target it.
@@ -347,7 +347,7 @@ sealed class ItemGridControl : UserControl
         // A refresh rebuilds the list, which resets scrolling. The first row index and horizontal
         // offset are saved and restored, and the index is clamped to the last row because the list
         // may have shrunk.
-        AppRuntime.GetLauncher().zs().SubscribeRefreshed(new EventHandler(delegate(object sender, EventArgs e)
+        AppRuntime.GetLauncher().GetConnections().SubscribeRefreshed(new EventHandler(delegate(object sender, EventArgs e)
         {
             int index = 
                 grid.FirstDisplayedScrollingRowIndex;
@@ -366,7 +366,7 @@ sealed class ItemGridControl : UserControl
 
         _notice = AppRuntime.ProtectValue("UI.ConfigView.NoticeEmpty", "暂时没有可用代理.请尝试添加代理服务器.");
 
-        SetColumnsFilled(AppRuntime.GetConfiguration().tr());
+        SetColumnsFilled(AppRuntime.GetConfiguration().IsRememberLastFile());
 
         // Any list change marks the selection as in flux. Row-state events during the rebind are
         // then ignored in _handleSelectionChanged, and the binding-complete handler reapplies
@@ -461,7 +461,7 @@ sealed class ItemGridControl : UserControl
 
     private void _handlePaint(object sender, PaintEventArgs e)
     {
-        if (AppRuntime.GetLauncher().zt() == 0)
+        if (AppRuntime.GetLauncher().GetConnectionCount() == 0)
         {
             e.Graphics.DrawString(
                 _notice, Font,
@@ -532,7 +532,7 @@ sealed class ItemGridControl : UserControl
     /// </summary>
     private void _handleResize(object sender, EventArgs e)
     {
-        if (AppRuntime.GetConfiguration().tr() && !DesignMode)
+        if (AppRuntime.GetConfiguration().IsRememberLastFile() && !DesignMode)
         {
             if (_dgvTitle.Width > 50 &&
                 _dgvResponse.Width > 50 &&
@@ -596,11 +596,11 @@ sealed class ItemGridControl : UserControl
         {
             foreach(NetworkConnection e1 in _selectedEntryDic.Values )
             {
-                AppRuntime.GetLauncher().zx(e1);
+                AppRuntime.GetLauncher().AbortConnection2(e1);
             }
 
             grid.CurrentCell = null;
-            AppRuntime.GetLauncher().zp();
+            AppRuntime.GetLauncher().Refresh();
         }
     }
 

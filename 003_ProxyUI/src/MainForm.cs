@@ -106,12 +106,12 @@ sealed class MainForm : Form
 
 		AppRuntime.GetServiceHost().amj();
 		AppRuntime.AddStateChanged(new AppRuntime.StateChangedHandler(OnStateChanged));
-		AppRuntime.GetLauncher().zs().SubscribeRefreshed(new EventHandler(ImgScrollValueChanged));
-		AppRuntime.GetLauncher().zi(new EventHandler((object sender, EventArgs e) => {
+		AppRuntime.GetLauncher().GetConnections().SubscribeRefreshed(new EventHandler(ImgScrollValueChanged));
+		AppRuntime.GetLauncher().SubscribeStateChanged(new EventHandler((object sender, EventArgs e) => {
 			miUpdate.Visible = SessionState.agk();
 			UpdateTitle();
 		}));
-		AppRuntime.GetLauncher().zk(new EventHandler((object sender, EventArgs e) => {
+		AppRuntime.GetLauncher().SubscribeRegistrationChanged(new EventHandler((object sender, EventArgs e) => {
 			UpdateTitle();
 		}));
 		AppRuntime.GetProfileStore().__n08899f151251b45a3553b03c(new EventHandler(OnLanguageChanged));
@@ -123,7 +123,7 @@ sealed class MainForm : Form
 
 		// When the badge is shown, both buttons are moved to the right-aligned group. They must be
 		// removed and re-added after the alignment change, and btHosts ends up outermost.
-		if (AppRuntime.GetConfiguration().tt()) {
+		if (AppRuntime.GetConfiguration().IsUseDarkTheme()) {
 			lbBadge.Visible = true;
 			tbStrip.Items.Remove(btReport);
 			tbStrip.Items.Remove(btHosts);
@@ -134,7 +134,7 @@ sealed class MainForm : Form
 		}
 		RefreshExcptBox();
 
-		AppRuntime.GetLauncher().zp();
+		AppRuntime.GetLauncher().Refresh();
 	}
 
 	void RefreshExcptBox()
@@ -241,7 +241,7 @@ sealed class MainForm : Form
 
 	void ImgScrollValueChanged(object sender, EventArgs e)
 	{
-		ConnectionTracker tracker = AppRuntime.GetLauncher().zs();
+		ConnectionTracker tracker = AppRuntime.GetLauncher().GetConnections();
 		lbTotalDl.Text = ByteFormatter.akq(tracker.GetTotalReceived());
 		lbTotalUl.Text = ByteFormatter.akq(tracker.GetTotalSent());
 		lbDownload.Text = ByteFormatter.akq(tracker.GetHistoricalReceived()) + StringTable.acq(1034130862);
@@ -348,7 +348,7 @@ sealed class MainForm : Form
 		}
 		languageItem = sender as ToolStripMenuItem;
 		languageItem.Checked = true;
-		AppRuntime.GetConfiguration().ta(languageItem.Tag.ToString());
+		AppRuntime.GetConfiguration().SetDefaultDirectory(languageItem.Tag.ToString());
 		AppRuntime.GetProfileStore().__n2125fe7a9858c3cc556c485b(languageItem.Tag.ToString());
 	}
 
@@ -356,7 +356,7 @@ sealed class MainForm : Form
 	{
 		// The plain title and a checked Enabled item are shown only when all three conditions
 		// hold; any other case appends the suffix and unchecks it.
-		if (!SessionState.agm() && AppRuntime.GetLauncher().zr() && AppRuntime.GetServiceHost().alx()) {
+		if (!SessionState.agm() && AppRuntime.GetLauncher().IsConnected() && AppRuntime.GetServiceHost().alx()) {
 			this.Text = T(StringTable.acq(1034143513), StringTable.acq(1034130989));
 			miEnabled.Checked = true;
 			return;
@@ -502,8 +502,8 @@ sealed class MainForm : Form
 	/// </summary>
 	void DoActivated()
 	{
-		if (AppRuntime.GetConfiguration().sr()) {
-			AppRuntime.GetConfiguration().sq();
+		if (AppRuntime.GetConfiguration().IsChangedOnDisk()) {
+			AppRuntime.GetConfiguration().ReloadIfChanged();
 		}
 
 		if (allowAutoOpen && AppRuntime.GetServiceHost().alq()) {
@@ -540,12 +540,12 @@ sealed class MainForm : Form
 	bool EnsureServiceRunning()
 	{
 		try {
-			AppRuntime.GetLauncher().zp();
-			if (!AppRuntime.GetLauncher().zr()) {
+			AppRuntime.GetLauncher().Refresh();
+			if (!AppRuntime.GetLauncher().IsConnected()) {
 				string exe = Path.Combine(AppRuntime.GetApplicationDirectory(), StringTable.acq(1034141773));
 				Process p = Process.Start(exe, StringTable.acq(1034127824));
 				p.WaitForExit();
-				AppRuntime.GetLauncher().aaa(TimeSpan.FromSeconds(3d));
+				AppRuntime.GetLauncher().WaitForConnection(TimeSpan.FromSeconds(3d));
 			}
 		} catch {
 			return false;
@@ -561,7 +561,7 @@ sealed class MainForm : Form
 		}
 		miServiceOption.Checked = !miServiceOption.Checked;
 		AppRuntime.GetServiceHost().ama(miServiceOption.Checked);
-		AppRuntime.GetLauncher().zz();
+		AppRuntime.GetLauncher().ReloadRules();
 	}
 
 	void ImportProfilesClick(object sender, EventArgs e)
@@ -603,9 +603,9 @@ sealed class MainForm : Form
 	void ShowPreferences(object sender, EventArgs e)
 	{
 		new PreferencesDialog().ShowDialog();
-		itemGrid.SetColumnsFilled(AppRuntime.GetConfiguration().tr());
+		itemGrid.SetColumnsFilled(AppRuntime.GetConfiguration().IsRememberLastFile());
 		if (advForm != null)
-			advForm.SetAutoSizeColumns(AppRuntime.GetConfiguration().tr());
+			advForm.SetAutoSizeColumns(AppRuntime.GetConfiguration().IsRememberLastFile());
 		RefreshExcptBox();
 	}
 
@@ -644,7 +644,7 @@ sealed class MainForm : Form
 			translator.__n2c810467050aa8c470046381(new string[] { string.Empty, StringTable.acq(1034133411), StringTable.acq(1034133458) });
 			dialog.SetMessage(AppRuntime.GetProfileStore().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143521), StringTable.acq(1034143575)));
 			dialog.SetRememberText(AppRuntime.GetProfileStore().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143635), StringTable.acq(1034143629)));
-			dialog.SetRememberChecked(AppRuntime.GetConfiguration().um());
+			dialog.SetRememberChecked(AppRuntime.GetConfiguration().IsPreviewEnabled());
 			if (dialog.ShowDialog() != DialogResult.OK) {
 				return;
 			}
@@ -668,12 +668,12 @@ sealed class MainForm : Form
 		// checked value used as the new state.
 		miEnabled.Checked = !wasChecked;
 		AppRuntime.GetServiceHost().aly(miEnabled.Checked);
-		AppRuntime.GetConfiguration().tm(miEnabled.Checked);
+		AppRuntime.GetConfiguration().SetShowStatusBar(miEnabled.Checked);
 		UpdateTitle();
-		AppRuntime.GetLauncher().zz();
+		AppRuntime.GetLauncher().ReloadRules();
 		// Runs only when the dialog was shown and its remember box was ticked.
 		if (remember) {
-			AppRuntime.GetLauncher().zy();
+			AppRuntime.GetLauncher().AbortAllConnections2();
 		}
 	}
 
@@ -1291,7 +1291,7 @@ sealed class MainForm : Form
 		refreshTimer.Interval = 1000;
 		refreshTimer.Tick += ((object sender, EventArgs e) => {
 			DoActivated();
-			AppRuntime.GetLauncher().zp();
+			AppRuntime.GetLauncher().Refresh();
 		});
 		// 
 		// pnlMain

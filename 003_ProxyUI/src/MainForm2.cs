@@ -104,7 +104,7 @@ public sealed class MainForm2 : Form
         resetItemFonts(proxyFilter);
         resetItemFonts(ruleFilter);
 
-        SetAutoSizeColumns(AppRuntime.GetConfiguration().tr());
+        SetAutoSizeColumns(AppRuntime.GetConfiguration().IsRememberLastFile());
     }
 
     void resetItemFonts(ToolStripDropDownButton button)
@@ -121,7 +121,7 @@ public sealed class MainForm2 : Form
     /// </summary>
     private void OnFormLoad(object sender, EventArgs e)
     {
-        AppRuntime.GetLauncher().zi(OnLogReset);
+        AppRuntime.GetLauncher().SubscribeStateChanged(OnLogReset);
 
         timeFiltersItemAll.PerformClick();
         actionFiltersAllButton.PerformClick();
@@ -190,7 +190,7 @@ public sealed class MainForm2 : Form
     /// <returns>false если из ядра ничего не получили</returns>
     bool FetchNewConnections()
     {
-        if (!AppRuntime.GetLauncher().zr()) return false;
+        if (!AppRuntime.GetLauncher().IsConnected()) return false;
 
         // The next offset is the last held Id plus 1, so allConnections must stay in ascending Id
         // order. Example: if the last Id is 41, the request starts at 42. An empty list starts at
@@ -201,7 +201,7 @@ public sealed class MainForm2 : Form
             range.offset = allConnections[allConnections.Count - 1].Id + 1;
         // uint.MaxValue asks for every record from the offset onward in one call.
         range.count = uint.MaxValue;
-        var additionLog = AppRuntime.GetLauncher().zq(range);
+        var additionLog = AppRuntime.GetLauncher().GetConnectionLog2(range);
         if (additionLog == null) return false;
         if (additionLog.connections.Length == 0)
         {
@@ -304,7 +304,7 @@ public sealed class MainForm2 : Form
     /// </summary>
     bool UpdateActiveConnections()
     {
-        if (!AppRuntime.GetLauncher().zr()) return false;
+        if (!AppRuntime.GetLauncher().IsConnected()) return false;
 
         var r = new Range();
         r.count = 1;
@@ -317,7 +317,7 @@ public sealed class MainForm2 : Form
         {
             idx++;
             r.offset = acon.Id;
-            var updatedLog = AppRuntime.GetLauncher().zq(r);
+            var updatedLog = AppRuntime.GetLauncher().GetConnectionLog2(r);
             if (updatedLog == null)
             {
                 activeConnections.AddRange(copyOfActive.GetRange(idx - 1, copyOfActive.Count - idx + 1));
@@ -1696,7 +1696,7 @@ public sealed class MainForm2 : Form
         this.Load += new System.EventHandler(this.OnFormLoad);
         this.FormClosed += (object sender, FormClosedEventArgs e) =>
            {
-               AppRuntime.GetLauncher().zj(OnLogReset);
+               AppRuntime.GetLauncher().UnsubscribeStateChanged(OnLogReset);
            };
         this.toolStrip1.ResumeLayout(false);
         this.toolStrip1.PerformLayout();
