@@ -24,7 +24,7 @@ internal static class AppRuntime {
     private static XmlSettings settings = new XmlSettings();
     private static Translator profileStore = new XmlDataStore(
         GetApplicationDirectory() + StringTable.Get(1034132074),
-        GetConfiguration().GetDefaultDirectory());
+        GetConfiguration().GetLanguage());
     private static NamedEntryList connectionList = new NamedEntryList();
     private static ProxyList entryList = new ProxyList();
     private static RelayService launcher = new RelayService();
@@ -116,17 +116,17 @@ internal static class AppRuntime {
     public static string GetHelpFilePath() {
         // The first two letters of the configured value, lower-cased, select the help file;
         // shorter or null values use the default language.
-        string issueLang = GetConfiguration().GetDefaultDirectory();
-        if (issueLang != null && issueLang.Length >= 2) {
-            issueLang = issueLang.Substring(0, 2).ToLower();
+        string langCode = GetConfiguration().GetLanguage();
+        if (langCode != null && langCode.Length >= 2) {
+            langCode = langCode.Substring(0, 2).ToLower();
         } else {
-            issueLang = string.Empty;
+            langCode = string.Empty;
         }
-        if (issueLang == string.Empty) {
-            issueLang = StringTable.Get(1034131975);
+        if (langCode == string.Empty) {
+            langCode = StringTable.Get(1034131975);
         }
         string helpFileName = Path.Combine(GetApplicationDirectory()
-            , string.Format(StringTable.Get(1034132016), issueLang));
+            , string.Format(StringTable.Get(1034132016), langCode));
         // Falls back to the default-language file when the localized one does not exist; the
         // result is not checked again.
         if (!File.Exists(helpFileName)) {

@@ -366,7 +366,7 @@ sealed class ItemGridControl : UserControl
 
         _notice = AppRuntime.ProtectValue("UI.ConfigView.NoticeEmpty", "暂时没有可用代理.请尝试添加代理服务器.");
 
-        SetColumnsFilled(AppRuntime.GetConfiguration().IsRememberLastFile());
+        SetColumnsFilled(AppRuntime.GetConfiguration().IsAutoSizeGrids());
 
         // Any list change marks the selection as in flux. Row-state events during the rebind are
         // then ignored in _handleSelectionChanged, and the binding-complete handler reapplies
@@ -532,7 +532,7 @@ sealed class ItemGridControl : UserControl
     /// </summary>
     private void _handleResize(object sender, EventArgs e)
     {
-        if (AppRuntime.GetConfiguration().IsRememberLastFile() && !DesignMode)
+        if (AppRuntime.GetConfiguration().IsAutoSizeGrids() && !DesignMode)
         {
             if (_dgvTitle.Width > 50 &&
                 _dgvResponse.Width > 50 &&

@@ -41,7 +41,7 @@ internal sealed class IpAddressDialog : System.Windows.Forms.Form {
 		curHost = host;
 		helpProvider.HelpNamespace = AppRuntime.GetHelpFilePath();
 
-		if (AppRuntime.GetConfiguration().IsCheckForUpdates()) {
+		if (AppRuntime.GetConfiguration().IsExtraToolTip()) {
 			SetTooltip(label2, StringTable.Get(1034130029));
 			SetTooltip(label4, StringTable.Get(1034130075));
 			SetTooltip(label3, StringTable.Get(1034130061));
@@ -103,7 +103,7 @@ internal sealed class IpAddressDialog : System.Windows.Forms.Form {
 			HideAll();
 			label1.Visible = true;
 			label4.Visible = true;
-			if (AppRuntime.GetConfiguration().IsCheckForUpdates()) {
+			if (AppRuntime.GetConfiguration().IsExtraToolTip()) {
 				SetTooltip(tbName, StringTable.Get(1034130075));
 			}
 		}
@@ -191,7 +191,7 @@ internal sealed class IpAddressDialog : System.Windows.Forms.Form {
 			// Writing the number back drops leading zeros, e.g. "024" is saved as "24".
 			tbAddress.Text = option.ToString();
 		}
-		if (AppRuntime.GetConfiguration().IsShowHelpHints() && rbRange.Checked) {
+		if (AppRuntime.GetConfiguration().IsStrictIPCheck() && rbRange.Checked) {
 			byte[] ipBytes = unicast.GetAddressBytes();
 			byte[] maskBytes = prefix.GetAddressBytes();
 			if (ipBytes.Length != maskBytes.Length) {
@@ -306,7 +306,7 @@ internal sealed class IpAddressDialog : System.Windows.Forms.Form {
 			label10.Visible = true;
 			tbAddress.Top = tbName.Top;
 			label10.Top = tbName.Top + 3;
-			if (AppRuntime.GetConfiguration().IsCheckForUpdates()) {
+			if (AppRuntime.GetConfiguration().IsExtraToolTip()) {
 				SetTooltip(tbName, StringTable.Get(1034130061));
 			}
 		} else {
@@ -319,7 +319,7 @@ internal sealed class IpAddressDialog : System.Windows.Forms.Form {
 			HideAll();
 			label1.Visible = true;
 			label2.Visible = true;
-			if (AppRuntime.GetConfiguration().IsCheckForUpdates()) {
+			if (AppRuntime.GetConfiguration().IsExtraToolTip()) {
 				SetTooltip(tbName, StringTable.Get(1034130029));
 			}
 		}
@@ -332,7 +332,7 @@ internal sealed class IpAddressDialog : System.Windows.Forms.Form {
 			tbLen.Visible = true;
 			label7.Visible = true;
 			label8.Visible = true;
-			if (AppRuntime.GetConfiguration().IsCheckForUpdates()) {
+			if (AppRuntime.GetConfiguration().IsExtraToolTip()) {
 				SetTooltip(tbName, StringTable.Get(1034130061));
 				SetTooltip(tbLen, StringTable.Get(1034130092));
 			}
@@ -346,7 +346,7 @@ internal sealed class IpAddressDialog : System.Windows.Forms.Form {
 			label5.Visible = true;
 			label6.Visible = true;
 			label9.Visible = true;
-			if (AppRuntime.GetConfiguration().IsCheckForUpdates()) {
+			if (AppRuntime.GetConfiguration().IsExtraToolTip()) {
 				SetTooltip(tbName, StringTable.Get(1034130140));
 				SetTooltip(tbLen, StringTable.Get(1034130123));
 			}

@@ -123,7 +123,7 @@ sealed class MainForm : Form
 
 		// When the badge is shown, both buttons are moved to the right-aligned group. They must be
 		// removed and re-added after the alignment change, and btHosts ends up outermost.
-		if (AppRuntime.GetConfiguration().IsUseDarkTheme()) {
+		if (AppRuntime.GetConfiguration().IsShowLogo()) {
 			lbBadge.Visible = true;
 			tbStrip.Items.Remove(btReport);
 			tbStrip.Items.Remove(btHosts);
@@ -348,7 +348,7 @@ sealed class MainForm : Form
 		}
 		languageItem = sender as ToolStripMenuItem;
 		languageItem.Checked = true;
-		AppRuntime.GetConfiguration().SetDefaultDirectory(languageItem.Tag.ToString());
+		AppRuntime.GetConfiguration().SetLanguage(languageItem.Tag.ToString());
 		AppRuntime.GetProfileStore().__n2125fe7a9858c3cc556c485b(languageItem.Tag.ToString());
 	}
 
@@ -603,9 +603,9 @@ sealed class MainForm : Form
 	void ShowPreferences(object sender, EventArgs e)
 	{
 		new PreferencesDialog().ShowDialog();
-		itemGrid.SetColumnsFilled(AppRuntime.GetConfiguration().IsRememberLastFile());
+		itemGrid.SetColumnsFilled(AppRuntime.GetConfiguration().IsAutoSizeGrids());
 		if (advForm != null)
-			advForm.SetAutoSizeColumns(AppRuntime.GetConfiguration().IsRememberLastFile());
+			advForm.SetAutoSizeColumns(AppRuntime.GetConfiguration().IsAutoSizeGrids());
 		RefreshExcptBox();
 	}
 
@@ -644,7 +644,7 @@ sealed class MainForm : Form
 			translator.__n2c810467050aa8c470046381(new string[] { string.Empty, StringTable.acq(1034133411), StringTable.acq(1034133458) });
 			dialog.SetMessage(AppRuntime.GetProfileStore().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143521), StringTable.acq(1034143575)));
 			dialog.SetRememberText(AppRuntime.GetProfileStore().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143635), StringTable.acq(1034143629)));
-			dialog.SetRememberChecked(AppRuntime.GetConfiguration().IsPreviewEnabled());
+			dialog.SetRememberChecked(AppRuntime.GetConfiguration().IsAbortOnDisable());
 			if (dialog.ShowDialog() != DialogResult.OK) {
 				return;
 			}
@@ -668,7 +668,7 @@ sealed class MainForm : Form
 		// checked value used as the new state.
 		miEnabled.Checked = !wasChecked;
 		AppRuntime.GetServiceHost().aly(miEnabled.Checked);
-		AppRuntime.GetConfiguration().SetShowStatusBar(miEnabled.Checked);
+		AppRuntime.GetConfiguration().SetEnableOnStart(miEnabled.Checked);
 		UpdateTitle();
 		AppRuntime.GetLauncher().ReloadRules();
 		// Runs only when the dialog was shown and its remember box was ticked.

@@ -104,7 +104,7 @@ public sealed class MainForm2 : Form
         resetItemFonts(proxyFilter);
         resetItemFonts(ruleFilter);
 
-        SetAutoSizeColumns(AppRuntime.GetConfiguration().IsRememberLastFile());
+        SetAutoSizeColumns(AppRuntime.GetConfiguration().IsAutoSizeGrids());
     }
 
     void resetItemFonts(ToolStripDropDownButton button)

@@ -532,11 +532,11 @@ internal sealed class ProxyEditForm : Form
         {
             ClearProxyTypeSelection();
         };
-        if (AppRuntime.GetConfiguration().IsDebugMode())
+        if (AppRuntime.GetConfiguration().IsDefaultHttpProxy())
         {
             rdoHttp.Checked = true;
         }
-        if (AppRuntime.GetConfiguration().IsTrackUsage())
+        if (AppRuntime.GetConfiguration().IsEnableHttpWeb())
         {
             rdoHttpWeb.Show();
             // The HTTP WEB button is hidden by default; when it is shown, the SOCKS buttons are
@@ -549,7 +549,7 @@ internal sealed class ProxyEditForm : Form
         toolTipInfo.ToolTipTitle = translator.TranslateKey("Info");
         toolTipWarning.ToolTipTitle = translator.TranslateKey("Info");
         string text;
-        if (AppRuntime.GetConfiguration().IsCheckForUpdates())
+        if (AppRuntime.GetConfiguration().IsExtraToolTip())
         {
             text = translator.Translate(Resources.LabelRegularExpression, Resources.TooltipRegularExpression);
             toolTipWarning.SetToolTip(label7, text);
@@ -583,7 +583,7 @@ internal sealed class ProxyEditForm : Form
     }
 
     /// <summary>
-    /// Adds a new entry. Returns the filled entry on OK, or null on Cancel. When IsWrapText is on,
+    /// Adds a new entry. Returns the filled entry on OK, or null on Cancel. When IsAutoProxyName is on,
     /// the default name gets a counter suffix, and the counter goes up only when the dialog is
     /// accepted, so cancelled dialogs do not skip numbers.
     /// </summary>
@@ -591,17 +591,17 @@ internal sealed class ProxyEditForm : Form
     {
         var objServer = new ProxyEntry();
         var objAddServerForm = new ProxyEditForm(objServer);
-        if (AppRuntime.GetConfiguration().IsWrapText())
+        if (AppRuntime.GetConfiguration().IsAutoProxyName())
         {
-            objServer.Name = objAddServerForm.translator.TranslateKey("Add Server") + " " + AppRuntime.GetConfiguration().GetFontSize();
+            objServer.Name = objAddServerForm.translator.TranslateKey("Add Server") + " " + AppRuntime.GetConfiguration().GetNextProxyID();
         }
 
         if (objAddServerForm.ShowDialog() == DialogResult.OK)
         {
-            if (AppRuntime.GetConfiguration().IsWrapText())
+            if (AppRuntime.GetConfiguration().IsAutoProxyName())
             {
                 var s = AppRuntime.GetConfiguration();
-                s.SetFontSize(s.GetFontSize() + 1);
+                s.SetNextProxyID(s.GetNextProxyID() + 1);
             }
 
             return objServer;
@@ -683,8 +683,8 @@ internal sealed class ProxyEditForm : Form
     }
     private void TryDeTechOptimumProxyType()
     {
-        string hostName = AppRuntime.GetConfiguration().GetDefaultFileName();
-        if (AppRuntime.GetConfiguration().IsCheckForUpdates())
+        string hostName = AppRuntime.GetConfiguration().GetTestWebSite();
+        if (AppRuntime.GetConfiguration().IsExtraToolTip())
         {
             var testClickTemplate = translator.Translate(Resources.DetectButtonResult, Resources.ProxyTypeCannotBeDetectedAutomaticallyMessage);
             var s = string.Format(testClickTemplate, hostName);
@@ -844,7 +844,7 @@ internal sealed class ProxyEditForm : Form
 
     private void SetDefaultPortForNewType(object sender, EventArgs e)
     {
-        if (AppRuntime.GetConfiguration().IsVerboseLogging())
+        if (AppRuntime.GetConfiguration().IsResetProxyType())
         {
             return;
         }
@@ -863,7 +863,7 @@ internal sealed class ProxyEditForm : Form
     }
     private void SetDefaultPortForNewTypeAuth(object sender, EventArgs e)
     {
-        if (AppRuntime.GetConfiguration().IsVerboseLogging())
+        if (AppRuntime.GetConfiguration().IsResetProxyType())
         {
             return;
         }
@@ -936,7 +936,7 @@ internal sealed class ProxyEditForm : Form
 
     private void ClearProxyTypeSelection()
     {
-        if (AppRuntime.GetConfiguration().IsVerboseLogging() && !AppRuntime.GetConfiguration().IsDebugMode())
+        if (AppRuntime.GetConfiguration().IsResetProxyType() && !AppRuntime.GetConfiguration().IsDefaultHttpProxy())
         {
             rdoHttp.Checked = rdoHttpWeb.Checked = rdoSocks4.Checked = rdoSocks4a.Checked = rdoSocks5.Checked = false;
         }

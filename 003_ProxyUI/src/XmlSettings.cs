@@ -157,16 +157,16 @@ internal sealed class XmlSettings {
 		this.SetValue(name, value ? StringTable.Get(1034131931) : StringTable.Get(1034131879));
 	}
 
-	public string GetDefaultDirectory() {
+	public string GetLanguage() {
 		return this.GetValue(StringTable.Get(1034137653), StringTable.Get(1034137636));
 	}
-	public void SetDefaultDirectory(string value) {
+	public void SetLanguage(string value) {
 		this.SetValue(StringTable.Get(1034137653), value);
 	}
-	public string GetDefaultFileName() {
+	public string GetTestWebSite() {
 		return this.GetValue(StringTable.Get(1034137682), StringTable.Get(1034137674));
 	}
-	public void SetDefaultFileName(string value) {
+	public void SetTestWebSite(string value) {
 		this.SetValue(StringTable.Get(1034137682), value);
 	}
 	public bool IsAutoSaveEnabled() {
@@ -193,10 +193,10 @@ internal sealed class XmlSettings {
 	public void SetConfirmOnExit(bool value) {
 		this.SetValue(StringTable.Get(1034137771), value);
 	}
-	public bool IsShowStatusBar() {
+	public bool IsEnableOnStart() {
 		return this.GetValue(StringTable.Get(1034137817), true);
 	}
-	public void SetShowStatusBar(bool value) {
+	public void SetEnableOnStart(bool value) {
 		this.SetValue(StringTable.Get(1034137817), value);
 	}
 	public bool IsEnableSounds() {
@@ -205,19 +205,19 @@ internal sealed class XmlSettings {
 	public void SetEnableSounds(bool value) {
 		this.SetValue(StringTable.Get(1034137799), value);
 	}
-	public bool IsCheckForUpdates() {
+	public bool IsExtraToolTip() {
 		return this.GetValue(StringTable.Get(1034137851), true);
 	}
 	public void SetCheckForUpdates(bool value) {
 		this.SetValue(StringTable.Get(1034137851), value);
 	}
-	public bool IsRememberLastFile() {
+	public bool IsAutoSizeGrids() {
 		return this.GetValue(StringTable.Get(1034137875), true);
 	}
 	public void SetRememberLastFile(bool value) {
 		this.SetValue(StringTable.Get(1034137875), value);
 	}
-	public bool IsUseDarkTheme() {
+	public bool IsShowLogo() {
 		return this.GetValue(StringTable.Get(1034137864), false);
 	}
 	public bool IsHighlightChanges() {
@@ -238,7 +238,7 @@ internal sealed class XmlSettings {
 	public void SetAllowDrop(bool value) {
 		this.SetValue(StringTable.Get(1034137949), value);
 	}
-	public bool IsShowHelpHints() {
+	public bool IsStrictIPCheck() {
 		return this.GetValue(StringTable.Get(1034137975), true);
 	}
 	public bool IsAutoLoad() {
@@ -253,28 +253,28 @@ internal sealed class XmlSettings {
 	public void SetShowLineNumbers(bool value) {
 		this.SetValue(StringTable.Get(1034138033), value);
 	}
-	public bool IsWrapText() {
+	public bool IsAutoProxyName() {
 		return this.GetValue(StringTable.Get(1034138028), true);
 	}
-	public void SetWrapText(bool value) {
+	public void SetAutoProxyName(bool value) {
 		this.SetValue(StringTable.Get(1034138028), value);
 	}
-	public int GetFontSize() {
+	public int GetNextProxyID() {
 		return this.GetValue(StringTable.Get(1034138049), 0);
 	}
-	public void SetFontSize(int value) {
+	public void SetNextProxyID(int value) {
 		this.SetValue(StringTable.Get(1034138049), (object)value);
 	}
-	public bool IsDebugMode() {
+	public bool IsDefaultHttpProxy() {
 		return this.GetValue(StringTable.Get(1034138100), false);
 	}
-	public bool IsVerboseLogging() {
+	public bool IsResetProxyType() {
 		return this.GetValue(StringTable.Get(1034138092), false);
 	}
-	public bool IsTrackUsage() {
+	public bool IsEnableHttpWeb() {
 		return this.GetValue(StringTable.Get(1034138114), true);
 	}
-	public bool IsPreviewEnabled() {
+	public bool IsAbortOnDisable() {
 		return this.GetValue(StringTable.Get(1034138171), true);
 	}
 	public int GetTimeoutSeconds() {
