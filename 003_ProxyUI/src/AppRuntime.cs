@@ -7,7 +7,7 @@ internal static class AppRuntime {
     public delegate void StateChangedHandler();
 
     /// <summary>
-    /// Static fields are initialized in the order written: settings must come before profileStore,
+    /// Static fields are initialized in the order written: settings must come before translator,
     /// whose initializer calls GetConfiguration().
     /// </summary>
     private static string appPath = Path.GetDirectoryName(Application.ExecutablePath)
@@ -22,10 +22,10 @@ internal static class AppRuntime {
         + Application.ProductName + StringTable.Get(1034130452);
     private static ServiceHost serviceHost = new ServiceHost();
     private static XmlSettings settings = new XmlSettings();
-    private static Translator profileStore = new XmlDataStore(
+    private static Translator translator = new XmlDataStore(
         GetApplicationDirectory() + StringTable.Get(1034132074),
         GetConfiguration().GetLanguage());
-    private static NamedEntryList connectionList = new NamedEntryList();
+    private static NamedEntryList rules = new NamedEntryList();
     private static ProxyList entryList = new ProxyList();
     private static RelayService launcher = new RelayService();
     private static ProxyEntry activeProfile = null;
@@ -56,12 +56,12 @@ internal static class AppRuntime {
         return settings;
     }
 
-    public static Translator GetProfileStore() {
-        return profileStore;
+    public static Translator GetTranslator() {
+        return translator;
     }
 
-    public static NamedEntryList GetConnectionList() {
-        return connectionList;
+    public static NamedEntryList GetRules() {
+        return rules;
     }
 
     public static ProxyList GetEntryList() {
@@ -159,7 +159,7 @@ internal static class AppRuntime {
         if (entry is ChainedProxyHop) {
             entry = (entry as ChainedProxyHop).Inner();
         }
-        foreach (ProxyProfile profile in GetConnectionList()) {
+        foreach (ProxyProfile profile in GetRules()) {
             if (profile.Proxies != null && profile.Proxies.Contains(entry)) {
                 return false;
             }
@@ -176,7 +176,7 @@ internal static class AppRuntime {
             entry = (entry as ChainedProxyHop).Inner();
         }
         NamedEntryList result = new NamedEntryList();
-        foreach (ProxyProfile profile in GetConnectionList()) {
+        foreach (ProxyProfile profile in GetRules()) {
             if (profile.Proxies != null && profile.Proxies.Contains(entry)) {
                 result.Add(profile);
             }
@@ -184,17 +184,17 @@ internal static class AppRuntime {
         return result;
     }
 
-    public static string ProtectValue(string text, string key) {
-        Translator store = GetProfileStore();
+    public static string GetString(string key, string defaultText) {
+        Translator store = GetTranslator();
         // The store is shared, so the template is set on every call before use.
         store.SetXPathTemplate(new string[] { string.Empty, StringTable.Get(1034133458) });
-        return GetProfileStore().SelectText(text, key);
+        return GetTranslator().SelectText(key, defaultText);
     }
 
-    public static string UnprotectValue(string text) {
-        Translator store = GetProfileStore();
+    public static string GetString(string key) {
+        Translator store = GetTranslator();
         store.SetXPathTemplate(new string[] { string.Empty, StringTable.Get(1034133458) });
-        return GetProfileStore().GetText(text);
+        return GetTranslator().GetText(key);
     }
 
     /// <summary>

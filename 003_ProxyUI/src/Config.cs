@@ -364,7 +364,7 @@ sealed class ItemGridControl : UserControl
             grid.HorizontalScrollingOffset = speed;
         }));
 
-        _notice = AppRuntime.ProtectValue("UI.ConfigView.NoticeEmpty", "暂时没有可用代理.请尝试添加代理服务器.");
+        _notice = AppRuntime.GetString("UI.ConfigView.NoticeEmpty", "暂时没有可用代理.请尝试添加代理服务器.");
 
         SetColumnsFilled(AppRuntime.GetConfiguration().IsAutoSizeGrids());
 
@@ -444,7 +444,7 @@ sealed class ItemGridControl : UserControl
     internal void ReloadMessage()
     {
          _box.ApplyTranslations(true);
-         _notice = AppRuntime.ProtectValue(@"UI.ConfigView.NoticeEmpty", "\u6682\u65f6\u6ca1\u6709\u53ef\u7528\u4ee3\u7406.\u8bf7\u5c1d\u8bd5\u6dfb\u52a0\u4ee3\u7406\u670d\u52a1\u5668.");
+         _notice = AppRuntime.GetString(@"UI.ConfigView.NoticeEmpty", "\u6682\u65f6\u6ca1\u6709\u53ef\u7528\u4ee3\u7406.\u8bf7\u5c1d\u8bd5\u6dfb\u52a0\u4ee3\u7406\u670d\u52a1\u5668.");
     }
 
     #region
@@ -580,8 +580,8 @@ sealed class ItemGridControl : UserControl
     }
 
     /// <summary>
-    /// Deletion goes through the launcher for each selected connection and is followed by one zp
-    /// call. Clearing CurrentCell first stops a removed row from staying current.
+    /// Deletion goes through the launcher for each selected connection and is followed by one
+    /// Refresh call. Clearing CurrentCell first stops a removed row from staying current.
     /// </summary>
     private void _handleClear(object sender, EventArgs e)
     {

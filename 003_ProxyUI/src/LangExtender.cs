@@ -19,7 +19,7 @@ public sealed class LangExtender : Component, IExtenderProvider
     private bool applied;
     private ContainerControl extenderHost;
     private IContainer components;
-    private Translator langParser = AppRuntime.GetProfileStore();
+    private Translator langParser = AppRuntime.GetTranslator();
 
     public LangExtender()
     {

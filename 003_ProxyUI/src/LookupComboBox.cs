@@ -201,9 +201,9 @@ sealed class LookupComboBox : ComboBox
         Items.Clear();
         // The list order is fixed: the current-proxy item, two fixed choices, a separator (added
         // by CreateDefault and drawn as a line), the entries, then the item that opens the editor.
-        Items.Add(Token.CreateCall(AppRuntime.ProtectValue(StringTable.Get(1034133706), StringTable.Get(1034133758)), AppRuntime.GetActiveProfile()));
-        Items.Add(Token.CreateLiteral(AppRuntime.UnprotectValue(StringTable.Get(1034133780))));
-        Items.Add(Token.CreateName(AppRuntime.UnprotectValue(StringTable.Get(1034138962))));
+        Items.Add(Token.CreateCall(AppRuntime.GetString(StringTable.Get(1034133706), StringTable.Get(1034133758)), AppRuntime.GetActiveProfile()));
+        Items.Add(Token.CreateLiteral(AppRuntime.GetString(StringTable.Get(1034133780))));
+        Items.Add(Token.CreateName(AppRuntime.GetString(StringTable.Get(1034138962))));
         Items.Add(Token.CreateDefault());
         foreach (ProxyEntry i in AppRuntime.GetEntryList())
         {
@@ -217,7 +217,7 @@ sealed class LookupComboBox : ComboBox
             }
             Items.Add(Token.CreateNode(i));
         }
-        Items.Add(Token.CreateSymbol(AppRuntime.ProtectValue(StringTable.Get(1034133761), StringTable.Get(1034133808))));
+        Items.Add(Token.CreateSymbol(AppRuntime.GetString(StringTable.Get(1034133761), StringTable.Get(1034133808))));
 
         // If no entry was restored, or the old index is beyond the new list, the selection falls
         // back to the first item.
@@ -499,7 +499,7 @@ sealed class LookupComboBox : ComboBox
         else if (item.GetKind() == ItemKind.Placeholder)
         {
             //値を挿入する
-            text = String.Format(text, (item.GetNode() != null) ? item.GetNode().GetField(ProxyEntry.AccountField.Name) : AppRuntime.UnprotectValue(StringTable.Get(1034133780)));
+            text = String.Format(text, (item.GetNode() != null) ? item.GetNode().GetField(ProxyEntry.AccountField.Name) : AppRuntime.GetString(StringTable.Get(1034133780)));
 
             //右に詰める。 ただし、項目名が表示できる程度のスペースが、残っているときに限る
             SizeF textArea = e.Graphics.MeasureString(text, e.Font);

@@ -107,14 +107,14 @@ sealed class MainForm : Form
 		AppRuntime.GetServiceHost().amj();
 		AppRuntime.AddStateChanged(new AppRuntime.StateChangedHandler(OnStateChanged));
 		AppRuntime.GetLauncher().GetConnections().SubscribeRefreshed(new EventHandler(ImgScrollValueChanged));
-		AppRuntime.GetLauncher().SubscribeStateChanged(new EventHandler((object sender, EventArgs e) => {
+		AppRuntime.GetLauncher().SubscribeConnected(new EventHandler((object sender, EventArgs e) => {
 			miUpdate.Visible = SessionState.agk();
 			UpdateTitle();
 		}));
-		AppRuntime.GetLauncher().SubscribeRegistrationChanged(new EventHandler((object sender, EventArgs e) => {
+		AppRuntime.GetLauncher().SubscribeDisconnected(new EventHandler((object sender, EventArgs e) => {
 			UpdateTitle();
 		}));
-		AppRuntime.GetProfileStore().__n08899f151251b45a3553b03c(new EventHandler(OnLanguageChanged));
+		AppRuntime.GetTranslator().__n08899f151251b45a3553b03c(new EventHandler(OnLanguageChanged));
 
 		dlChart = graphView.bhd(StringTable.acq(1034143485), Color.Green);
 		ulChart = graphView.bhd(StringTable.acq(1034143468), Color.Red);
@@ -308,7 +308,7 @@ sealed class MainForm : Form
 		foreach (NamedValue language in catalog) {
 			item = miLanguage.DropDownItems.Add(language.Value);
 			item.Image = AppResources.bxx();
-			if (AppRuntime.GetProfileStore().__n7242c06811aef7e04ea1a9e5() == language.Detail) {
+			if (AppRuntime.GetTranslator().__n7242c06811aef7e04ea1a9e5() == language.Detail) {
 				languageItem = item as ToolStripMenuItem;
 				languageItem.Checked = true;
 			}
@@ -349,7 +349,7 @@ sealed class MainForm : Form
 		languageItem = sender as ToolStripMenuItem;
 		languageItem.Checked = true;
 		AppRuntime.GetConfiguration().SetLanguage(languageItem.Tag.ToString());
-		AppRuntime.GetProfileStore().__n2125fe7a9858c3cc556c485b(languageItem.Tag.ToString());
+		AppRuntime.GetTranslator().__n2125fe7a9858c3cc556c485b(languageItem.Tag.ToString());
 	}
 
 	void UpdateTitle()
@@ -535,7 +535,7 @@ sealed class MainForm : Form
 
 	/// <summary>
 	/// Any exception while starting or waiting counts as failure. When not running, the helper is
-	/// started and awaited, then the launcher gets up to 3 seconds.
+	/// started and awaited, then the relay service gets up to 3 seconds.
 	/// </summary>
 	bool EnsureServiceRunning()
 	{
@@ -640,10 +640,10 @@ sealed class MainForm : Form
 		// Only turning relaying off asks for confirmation; the remember option is read only then.
 		if (wasChecked) {
 			MessageDialog dialog = MessageDialog.CreateWithKind(DialogIcon.Question);
-			Translator translator = AppRuntime.GetProfileStore();
+			Translator translator = AppRuntime.GetTranslator();
 			translator.__n2c810467050aa8c470046381(new string[] { string.Empty, StringTable.acq(1034133411), StringTable.acq(1034133458) });
-			dialog.SetMessage(AppRuntime.GetProfileStore().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143521), StringTable.acq(1034143575)));
-			dialog.SetRememberText(AppRuntime.GetProfileStore().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143635), StringTable.acq(1034143629)));
+			dialog.SetMessage(AppRuntime.GetTranslator().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143521), StringTable.acq(1034143575)));
+			dialog.SetRememberText(AppRuntime.GetTranslator().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143635), StringTable.acq(1034143629)));
 			dialog.SetRememberChecked(AppRuntime.GetConfiguration().IsAbortOnDisable());
 			if (dialog.ShowDialog() != DialogResult.OK) {
 				return;

@@ -121,7 +121,7 @@ public sealed class MainForm2 : Form
     /// </summary>
     private void OnFormLoad(object sender, EventArgs e)
     {
-        AppRuntime.GetLauncher().SubscribeStateChanged(OnLogReset);
+        AppRuntime.GetLauncher().SubscribeConnected(OnLogReset);
 
         timeFiltersItemAll.PerformClick();
         actionFiltersAllButton.PerformClick();
@@ -1696,7 +1696,7 @@ public sealed class MainForm2 : Form
         this.Load += new System.EventHandler(this.OnFormLoad);
         this.FormClosed += (object sender, FormClosedEventArgs e) =>
            {
-               AppRuntime.GetLauncher().UnsubscribeStateChanged(OnLogReset);
+               AppRuntime.GetLauncher().UnsubscribeConnected(OnLogReset);
            };
         this.toolStrip1.ResumeLayout(false);
         this.toolStrip1.PerformLayout();

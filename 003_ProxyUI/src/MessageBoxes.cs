@@ -9,7 +9,7 @@ internal static class MessageBoxes
 
     public static void ShowError(string q, string r, params object[] s)
     {
-        Translator translator = AppRuntime.GetProfileStore();
+        Translator translator = AppRuntime.GetTranslator();
         translator.SetXPathTemplate(new string[]
         {
             "",
@@ -17,31 +17,31 @@ internal static class MessageBoxes
         });
         // The translator's XPath template is set before each lookup, so the caption key "0" is
         // resolved under that template and not under whatever template was set last.
-        MessageBox.Show(string.Format(AppRuntime.GetProfileStore().SelectText(q, r), s), AppRuntime.GetProfileStore().Translate("0"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(string.Format(AppRuntime.GetTranslator().SelectText(q, r), s), AppRuntime.GetTranslator().Translate("0"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
     }
 
     public static void ShowWarning(string q, string r, params object[] s)
     {
-        Translator translator = AppRuntime.GetProfileStore();
+        Translator translator = AppRuntime.GetTranslator();
         translator.SetXPathTemplate(new string[]
         {
             "",
             StringTable.Get(1034133411)
         });
         // Same order as ShowError; only the caption key "2" and the icon differ.
-        MessageBox.Show(string.Format(AppRuntime.GetProfileStore().SelectText(q, r), s), AppRuntime.GetProfileStore().Translate("2"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        MessageBox.Show(string.Format(AppRuntime.GetTranslator().SelectText(q, r), s), AppRuntime.GetTranslator().Translate("2"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
     }
 
     public static void ShowInformation(string q, string r, params object[] s)
     {
-        Translator translator = AppRuntime.GetProfileStore();
+        Translator translator = AppRuntime.GetTranslator();
         translator.SetXPathTemplate(new string[]
         {
             "",
             StringTable.Get(1034133411)
         });
         // Same order as ShowError; only the caption key "1" and the icon differ.
-        MessageBox.Show(string.Format(AppRuntime.GetProfileStore().SelectText(q, r), s), AppRuntime.GetProfileStore().Translate("1"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(string.Format(AppRuntime.GetTranslator().SelectText(q, r), s), AppRuntime.GetTranslator().Translate("1"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
     }
 
     public static void ShowMessage(string q, string r, params object[] s)

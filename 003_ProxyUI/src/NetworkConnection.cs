@@ -106,7 +106,7 @@ class NetworkConnection
         get
         {
             if (_IsForced)
-                return AppRuntime.UnprotectValue("ConnectionClass_Forced");
+                return AppRuntime.GetString("ConnectionClass_Forced");
             if (_Rule != null)
                 return _Rule.Name;
             return _ruleLabel;
@@ -382,7 +382,7 @@ class NetworkConnection
                 // When there is neither a rule nor a proxy label, the connection is shown as
                 // direct.
                 if(_proxyLabel == null)
-                    return AppRuntime.UnprotectValue("Proxy_Direct");
+                    return AppRuntime.GetString("Proxy_Direct");
                 return _proxyLabel;
             }
             return _Rule.ProxiesString;

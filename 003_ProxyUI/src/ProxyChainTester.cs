@@ -133,7 +133,7 @@ internal sealed partial class ProxyChainTester
     /// </summary>
     private static string Localize(string key, string defaultText, params string[] args)
     {
-        Translator translator = AppRuntime.GetProfileStore();
+        Translator translator = AppRuntime.GetTranslator();
         translator.SetSearchSections(new string[]
         {
             string.Empty,
@@ -141,7 +141,7 @@ internal sealed partial class ProxyChainTester
             StringTable.Get(1034133411),
             StringTable.Get(1034126914)
         });
-        return string.Format(AppRuntime.GetProfileStore().Translate(key, defaultText), (object[])args);
+        return string.Format(AppRuntime.GetTranslator().Translate(key, defaultText), (object[])args);
     }
 
     private void Log(ProgressKind kind, string message)

@@ -35,7 +35,7 @@ internal sealed class ProxyListControl : UserControl
     {
         InitializeComponent();
 
-        list = AppRuntime.GetConnectionList();
+        list = AppRuntime.GetRules();
 
         this.grid.AutoGenerateColumns = false;
         if (list.Count > 0)
@@ -120,7 +120,7 @@ internal sealed class ProxyListControl : UserControl
     /// </summary>
     private bool IsRuntimeList()
     {
-        return list == AppRuntime.GetConnectionList();
+        return list == AppRuntime.GetRules();
     }
 
     private void MarkDirty()

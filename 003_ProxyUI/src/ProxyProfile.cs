@@ -92,13 +92,13 @@ class ProxyProfile
             if (this._IsMainProxies)
             {
                 if (AppRuntime.GetActiveProfile() == null)
-                    return AppRuntime.UnprotectValue(StringTable.Get(1034130864));
+                    return AppRuntime.GetString(StringTable.Get(1034130864));
                 return AppRuntime.GetActiveProfile().GetString(ProxyEntry.AccountField.Full);
             }
             else
             {
                 if (_Proxies == null)
-                    return AppRuntime.UnprotectValue(StringTable.Get(1034130864));
+                    return AppRuntime.GetString(StringTable.Get(1034130864));
                 return this._Proxies.GetString(5);
             }
         }
@@ -107,7 +107,7 @@ class ProxyProfile
     {
         get
         {
-            if (_Applications == null) return AppRuntime.UnprotectValue(StringTable.Get(1034128253));
+            if (_Applications == null) return AppRuntime.GetString(StringTable.Get(1034128253));
             string appString = string.Empty;
             // Joins at most MaxAppStringSize names. With seven applications and a limit of 5, the
             // first five are joined and "..." is appended.
@@ -120,7 +120,7 @@ class ProxyProfile
                 appString += "...";
             // Reached with a non-null but empty list, or when every name is empty.
             if (appString == string.Empty)
-                return AppRuntime.UnprotectValue(StringTable.Get(1034128231));
+                return AppRuntime.GetString(StringTable.Get(1034128231));
             return appString;
         }
     }
@@ -128,7 +128,7 @@ class ProxyProfile
     {
         get
         {
-            if (_Addresses == null) return AppRuntime.UnprotectValue(StringTable.Get(1034128274));
+            if (_Addresses == null) return AppRuntime.GetString(StringTable.Get(1034128274));
             string appString = string.Empty;
             // Same cap-and-ellipsis rule as ApplicationsString, using FullHost and
             // MaxAddrStringSize.
@@ -138,7 +138,7 @@ class ProxyProfile
             if (_Addresses.Count > MaxAddrStringSize)
                 appString += "...";
             if (appString == string.Empty)
-                return AppRuntime.UnprotectValue(StringTable.Get(1034128231));
+                return AppRuntime.GetString(StringTable.Get(1034128231));
             return appString;
         }
     }
@@ -146,7 +146,7 @@ class ProxyProfile
     {
         get
         {
-            if (_Accounts == null) return AppRuntime.UnprotectValue(StringTable.Get(1034128253));
+            if (_Accounts == null) return AppRuntime.GetString(StringTable.Get(1034128253));
             string appString = string.Empty;
             // Same cap-and-ellipsis rule, using DisplayName and MaxAccountStringSize.
             for (int i = 0; i < Math.Min(MaxAccountStringSize, _Accounts.Count); i++)
@@ -155,7 +155,7 @@ class ProxyProfile
             if (_Accounts.Count > MaxAccountStringSize)
                 appString += "...";
             if (appString == string.Empty)
-                return AppRuntime.UnprotectValue(StringTable.Get(1034128231));
+                return AppRuntime.GetString(StringTable.Get(1034128231));
             return appString;
         }
     }
@@ -163,7 +163,7 @@ class ProxyProfile
     {
         get 
         {
-            if (_Ports == null) return AppRuntime.UnprotectValue(StringTable.Get(1034128274));
+            if (_Ports == null) return AppRuntime.GetString(StringTable.Get(1034128274));
             return _Ports.ToString(); 
         }
     }

@@ -22,13 +22,13 @@ internal sealed class RelayService
 	EventHandler onReady_;
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void SubscribeStateChanged(EventHandler d)
+	public void SubscribeConnected(EventHandler d)
 	{
 		onReady_ += d;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void UnsubscribeStateChanged(EventHandler d)
+	public void UnsubscribeConnected(EventHandler d)
 	{
 		onReady_ -= d;
 	}
@@ -36,13 +36,13 @@ internal sealed class RelayService
 	EventHandler onGone_;
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void SubscribeRegistrationChanged(EventHandler d)
+	public void SubscribeDisconnected(EventHandler d)
 	{
 		onGone_ += d;
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public void UnsubscribeRegistrationChanged(EventHandler d)
+	public void UnsubscribeDisconnected(EventHandler d)
 	{
 		onGone_ -= d;
 	}
@@ -101,7 +101,7 @@ internal sealed class RelayService
 	void HandleRelayGone()
 	{
 		// Connections are cleared first so listeners get Closed for each one before the
-		// registration-changed event.
+		// disconnected event.
 		connections_.Clear();
 		relayManager_ = null;
 		OnGone();

@@ -257,7 +257,7 @@ internal sealed class ConnectionTracker
 			{
 				// The loop does not stop on a match, so if several rules share an id the last one
 				// wins.
-				foreach (ProxyProfile r in AppRuntime.GetConnectionList())
+				foreach (ProxyProfile r in AppRuntime.GetRules())
 				{
 					if (r.Id == it.ruleId)
 					{

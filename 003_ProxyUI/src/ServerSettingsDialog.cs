@@ -327,7 +327,7 @@ internal sealed class ServerSettingsDialog : Form
 		string text = this.langExtender.Translate(StringTable.Get(1034157181), StringTable.Get(1034135388));
 		if (this.NoApplicationsCheckBox.Checked)
 		{
-			this.applicationsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.UnprotectValue(StringTable.Get(1034128253));
+			this.applicationsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.GetString(StringTable.Get(1034128253));
 			return;
 		}
 		if (this.applications.Count > 0)
@@ -335,7 +335,7 @@ internal sealed class ServerSettingsDialog : Form
 			this.applicationsTab.Text = text + StringTable.Get(1034157163) + this.applications.Count.ToString();
 			return;
 		}
-		this.applicationsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.UnprotectValue(StringTable.Get(1034128231));
+		this.applicationsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.GetString(StringTable.Get(1034128231));
 	}
 
 	private void AddApplicationsFromFiles()
@@ -538,7 +538,7 @@ internal sealed class ServerSettingsDialog : Form
 		string text = this.langExtender.Translate(StringTable.Get(1034157366), StringTable.Get(1034135455));
 		if (this.NoAddressesCheckBox.Checked)
 		{
-			this.addressesTab.Text = text + StringTable.Get(1034157163) + AppRuntime.UnprotectValue(StringTable.Get(1034128274));
+			this.addressesTab.Text = text + StringTable.Get(1034157163) + AppRuntime.GetString(StringTable.Get(1034128274));
 			return;
 		}
 		if (this.addresses.Count > 0)
@@ -546,7 +546,7 @@ internal sealed class ServerSettingsDialog : Form
 			this.addressesTab.Text = text + StringTable.Get(1034157163) + this.addresses.Count.ToString();
 			return;
 		}
-		this.addressesTab.Text = text + StringTable.Get(1034157163) + AppRuntime.UnprotectValue(StringTable.Get(1034128231));
+		this.addressesTab.Text = text + StringTable.Get(1034157163) + AppRuntime.GetString(StringTable.Get(1034128231));
 	}
 
 	private void OnNoAddressesCheckedChanged(object sender, EventArgs e)
@@ -711,7 +711,7 @@ internal sealed class ServerSettingsDialog : Form
 		string text = this.langExtender.Translate(StringTable.Get(1034157707), StringTable.Get(1034130040));
 		if (this.noAccountsCheckBox.Checked)
 		{
-			this.accountsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.UnprotectValue(StringTable.Get(1034128274));
+			this.accountsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.GetString(StringTable.Get(1034128274));
 			return;
 		}
 		if (this.accounts.Count > 0)
@@ -719,7 +719,7 @@ internal sealed class ServerSettingsDialog : Form
 			this.accountsTab.Text = text + StringTable.Get(1034157163) + this.accounts.Count.ToString();
 			return;
 		}
-		this.accountsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.UnprotectValue(StringTable.Get(1034128231));
+		this.accountsTab.Text = text + StringTable.Get(1034157163) + AppRuntime.GetString(StringTable.Get(1034128231));
 	}
 
 	private void AddUrlAccounts()
