@@ -333,7 +333,7 @@ sealed class ItemGridControl : UserControl
 
         AppRuntime.GetLauncher().GetConnections().SubscribeConnectionOpened(new ConnectionTracker.ConnectionHandler(delegate(NetworkConnection item)
         {
-            _entryCollection.bgj(item);
+            _entryCollection.AddWithoutUpdate(item);
         }));
 
         AppRuntime.GetLauncher().GetConnections().SubscribeConnectionClosed(new ConnectionTracker.ConnectionHandler(delegate(NetworkConnection item)
@@ -341,7 +341,7 @@ sealed class ItemGridControl : UserControl
             // A closed connection is dropped from the selection first, so a later delete cannot
             // target it.
             _selectedEntryDic.Remove(item.Id);
-            _entryCollection.bgk(item);
+            _entryCollection.RemoveWithoutUpdate(item);
         }));
 
         // A refresh rebuilds the list, which resets scrolling. The first row index and horizontal
@@ -354,7 +354,7 @@ sealed class ItemGridControl : UserControl
 
             int speed = grid.HorizontalScrollingOffset;
 
-            _entryCollection.bgl();
+            _entryCollection.Refresh();
             _handleBarChange();
 
             if (index >= 0 && _entryCollection.Count > 0)
@@ -480,14 +480,14 @@ sealed class ItemGridControl : UserControl
         if (e.ColumnIndex == _dgvUploadKB.Index ||
             e.ColumnIndex == _dgvDownloadKB.Index)
         {
-            e.Value = ByteFormatter.akq(Convert.ToUInt64(e.Value));
+            e.Value = ByteFormatter.Format(Convert.ToUInt64(e.Value));
         }
 
         if (e.ColumnIndex == _dgvUploadTotal.Index ||
             e.ColumnIndex == _dgvDownloadTotal.Index ||
             e.ColumnIndex == _dgvScore.Index)
         {
-            e.Value = ByteFormatter.akq(Convert.ToUInt64(
+            e.Value = ByteFormatter.Format(Convert.ToUInt64(
                 e.Value)) + "/S";
         }
     }
@@ -716,7 +716,7 @@ sealed class ItemGridControl : UserControl
         // 
         // m_clear
         // 
-        this._clearItem.Image = ((System.Drawing.Image)(AppResources.bxq()));
+        this._clearItem.Image = ((System.Drawing.Image)(AppResources.GetDeleteImage()));
         this._box.SetLangKey(this._clearItem, "m_clear");
         this._box.SetLangKeyHint(this._clearItem, "Delete the selected item");
         this._clearItem.Name = "m_clear";
@@ -787,7 +787,7 @@ sealed class ItemGridControl : UserControl
         this.grid.RowHeadersDefaultCellStyle = dataGridViewCellStyle3;
         this.grid.RowHeadersVisible = false;
         this.grid.SetRowContextMenu(this._contextMenu);
-        this.m_styler.bgb(this.grid, ColumnFit.All);
+        this.m_styler.SetColumnFit(this.grid, ColumnFit.All);
         this.grid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
         this.grid.Size = new System.Drawing.Size(547, 367);
         this.grid.TabIndex = 0;
@@ -811,7 +811,7 @@ sealed class ItemGridControl : UserControl
         // 
         // styler
         // 
-        this.m_styler.bfs(this);
+        this.m_styler.SetHost(this);
         // 
         // ID
         // 

@@ -122,13 +122,13 @@ public sealed class LangExtender : Component, IExtenderProvider
     /// </summary>
     private void ApplyControl(Control control, string key)
     {
-        IConfigNode node = langParser.__n502475ddd33380daaf6d0bec(key);
+        IConfigNode node = langParser.SelectNode(key);
 
         // Text is replaced only when this check passes; position, size and the rest are still
         // applied either way.
         if (node.__n34c7a2e820512526bcaff334())
         {
-            control.Text = langParser.__n6aa1b5ebe9d11ce3a3885651(key);
+            control.Text = langParser.GetText(key);
         }
 
         control.Left = (int)node.GetObject(StringTable.acq(1034132258), control.Left);
@@ -206,9 +206,9 @@ public sealed class LangExtender : Component, IExtenderProvider
     /// </summary>
     private void ApplyToolStripItem(ToolStripItem item, string key)
     {
-        IConfigNode node = langParser.__n502475ddd33380daaf6d0bec(key);
+        IConfigNode node = langParser.SelectNode(key);
 
-        item.Text = langParser.__n6aa1b5ebe9d11ce3a3885651(key);
+        item.Text = langParser.GetText(key);
     }
 
     private void OnHostLoad(object sender, EventArgs e)
@@ -238,7 +238,7 @@ public sealed class LangExtender : Component, IExtenderProvider
             return;
         }
 
-        langParser.__n2c810467050aa8c470046381(languageKeys);
+        langParser.SetXPathTemplate(languageKeys);
 
         // Keys are copied out first so the tables can change during the loop without breaking
         // enumeration.
@@ -250,7 +250,7 @@ public sealed class LangExtender : Component, IExtenderProvider
             string key = (string)langKeys[target];
 
             // Empty keys and keys the store does not know are skipped, leaving the designer value.
-            if (key != null && key != string.Empty && langParser.__n4a144097e59c1efc8a9da823(key))
+            if (key != null && key != string.Empty && langParser.Exists(key))
             {
                 if (target is Control)
                 {
@@ -270,17 +270,17 @@ public sealed class LangExtender : Component, IExtenderProvider
         {
             string key = (string)hintKeys[target];
 
-            if (key != null && key != string.Empty && langParser.__n4a144097e59c1efc8a9da823(key))
+            if (key != null && key != string.Empty && langParser.Exists(key))
             {
                 if (target is ToolStripItem)
                 {
-                    (target as ToolStripItem).ToolTipText = langParser.__n6aa1b5ebe9d11ce3a3885651(key);
+                    (target as ToolStripItem).ToolTipText = langParser.GetText(key);
                 }
             }
         }
 
         // Called only after both passes, matching the load at the start of the method.
-        langParser.__n3f3bdda2d0aefff051e49786();
+        langParser.ResetXPath();
         applied = true;
     }
 
@@ -502,14 +502,14 @@ public sealed class LangExtender : Component, IExtenderProvider
     /// </summary>
     public string Translate(string key, string defaultText)
     {
-        langParser.__n2c810467050aa8c470046381(languageKeys);
-        return langParser.__nc794d2483d56f3d880ef82f3(key, defaultText);
+        langParser.SetXPathTemplate(languageKeys);
+        return langParser.SelectText(key, defaultText);
     }
 
     public string TranslateKey(string key)
     {
-        langParser.__n2c810467050aa8c470046381(languageKeys);
-        return langParser.__n6aa1b5ebe9d11ce3a3885651(key);
+        langParser.SetXPathTemplate(languageKeys);
+        return langParser.GetText(key);
     }
 
     protected override void Dispose(bool disposing)

@@ -96,7 +96,7 @@ sealed class MainForm : Form
 
 	public MainForm()
 	{
-		Icon = AppResources.bxk();
+		Icon = AppResources.GetAppIcon();
 
 		InitializeComponent();
 
@@ -114,10 +114,10 @@ sealed class MainForm : Form
 		AppRuntime.GetLauncher().SubscribeDisconnected(new EventHandler((object sender, EventArgs e) => {
 			UpdateTitle();
 		}));
-		AppRuntime.GetTranslator().__n08899f151251b45a3553b03c(new EventHandler(OnLanguageChanged));
+		AppRuntime.GetTranslator().AddPathChanged(new EventHandler(OnLanguageChanged));
 
-		dlChart = graphView.bhd(StringTable.acq(1034143485), Color.Green);
-		ulChart = graphView.bhd(StringTable.acq(1034143468), Color.Red);
+		dlChart = graphView.AddSeries(StringTable.acq(1034143485), Color.Green);
+		ulChart = graphView.AddSeries(StringTable.acq(1034143468), Color.Red);
 
 		UpdateHelpPath();
 
@@ -180,18 +180,18 @@ sealed class MainForm : Form
 				case 0:
 					// The loop runs on a worker thread, so every window call is marshalled to the
 					// UI thread. Invoke blocks until the window has been raised.
-					this.Invoke((MethodInvoker)MoveWindow);
+					this.Invoke((MethodInvoker)ActivateWindow);
 					break;
 
 				case 1:
-					this.Invoke((MethodInvoker)MoveWindow);
+					this.Invoke((MethodInvoker)ActivateWindow);
 					// BeginInvoke lets the wait loop return to waiting at once, since
 					// ShowAboutForm blocks in ShowDialog until the dialog closes.
 					this.BeginInvoke(new EventHandler(ShowAboutForm),
 					                 new object[] { null, null });
 					break;
 				case 2:
-					this.Invoke((MethodInvoker)MoveWindow);
+					this.Invoke((MethodInvoker)ActivateWindow);
 					this.BeginInvoke(new EventHandler(ShowUpdateForm),
 					                 new object[] { null, null });
 					break;
@@ -208,25 +208,25 @@ sealed class MainForm : Form
 		}
 	}
 
-	void MoveWindow()
+	void ActivateWindow()
 	{
-		IntPtr sHwnd = NativeMethods.ajt();
-		int FTprocess = NativeMethods.ajq(sHwnd, IntPtr.Zero);
-		int Cprocess = NativeMethods.ajp();
+		IntPtr foregroundWindow = NativeMethods.GetForegroundWindow();
+		int foregroundThread = NativeMethods.GetWindowThreadProcessId(foregroundWindow, IntPtr.Zero);
+		int currentThread = NativeMethods.GetCurrentThreadId();
 		// Input is attached to the foreground window's thread while activating and detached again
 		// at the end, so both calls must stay paired.
-		NativeMethods.ajr(Cprocess, FTprocess, true);
+		NativeMethods.AttachThreadInput(currentThread, foregroundThread, true);
 
 		Activate();
 		if (WindowState == FormWindowState.Minimized) {
 			// The window is restored only when minimized, so a maximized window keeps its state.
-			NativeMethods.ajs(this.Handle, 9);
+			NativeMethods.ShowWindow(this.Handle, 9);
 		}
 
 		this.BringToFront();
-		NativeMethods.aju(this.Handle);
+		NativeMethods.SetForegroundWindow(this.Handle);
 
-		NativeMethods.ajr(Cprocess, FTprocess, false);
+		NativeMethods.AttachThreadInput(currentThread, foregroundThread, false);
 	}
 
 	string T(string s, string ss)
@@ -242,10 +242,10 @@ sealed class MainForm : Form
 	void ImgScrollValueChanged(object sender, EventArgs e)
 	{
 		ConnectionTracker tracker = AppRuntime.GetLauncher().GetConnections();
-		lbTotalDl.Text = ByteFormatter.akq(tracker.GetTotalReceived());
-		lbTotalUl.Text = ByteFormatter.akq(tracker.GetTotalSent());
-		lbDownload.Text = ByteFormatter.akq(tracker.GetHistoricalReceived()) + StringTable.acq(1034130862);
-		lbUpload.Text = ByteFormatter.akq(tracker.GetHistoricalSent()) + StringTable.acq(1034130862);
+		lbTotalDl.Text = ByteFormatter.Format(tracker.GetTotalReceived());
+		lbTotalUl.Text = ByteFormatter.Format(tracker.GetTotalSent());
+		lbDownload.Text = ByteFormatter.Format(tracker.GetHistoricalReceived()) + StringTable.acq(1034130862);
+		lbUpload.Text = ByteFormatter.Format(tracker.GetHistoricalSent()) + StringTable.acq(1034130862);
 
 		dlChart.AddSample((decimal)tracker.GetHistoricalReceived());
 		ulChart.AddSample((decimal)tracker.GetHistoricalSent());
@@ -307,7 +307,7 @@ sealed class MainForm : Form
 		ToolStripItem item;
 		foreach (NamedValue language in catalog) {
 			item = miLanguage.DropDownItems.Add(language.Value);
-			item.Image = AppResources.bxx();
+			item.Image = AppResources.GetEmptyImage();
 			if (AppRuntime.GetTranslator().__n7242c06811aef7e04ea1a9e5() == language.Detail) {
 				languageItem = item as ToolStripMenuItem;
 				languageItem.Checked = true;
@@ -383,7 +383,7 @@ sealed class MainForm : Form
 			ToolStripMenuItem tt1;
 			tt1 = null;
 
-			tt1 = cmlProfile.Items.Add(cp.ajm(ProxyEntry.AccountField.Name)) as ToolStripMenuItem;
+			tt1 = cmlProfile.Items.Add(cp.GetText(ProxyEntry.AccountField.Name)) as ToolStripMenuItem;
 
 			if (cp == AppRuntime.GetActiveProfile()) {
 				cprof = tt1;
@@ -456,7 +456,7 @@ sealed class MainForm : Form
 			hlHost.Text = StringTable.acq(1034126760);
 			return;
 		}
-		hpContext.Text = AppRuntime.GetActiveProfile().ajm(ProxyEntry.AccountField.Name);
+		hpContext.Text = AppRuntime.GetActiveProfile().GetText(ProxyEntry.AccountField.Name);
 		hlPort.Text = AppRuntime.GetActiveProfile().Port.ToString();
 		hlHost.Text = AppRuntime.GetActiveProfile().Host;
 	}
@@ -641,9 +641,9 @@ sealed class MainForm : Form
 		if (wasChecked) {
 			MessageDialog dialog = MessageDialog.CreateWithKind(DialogIcon.Question);
 			Translator translator = AppRuntime.GetTranslator();
-			translator.__n2c810467050aa8c470046381(new string[] { string.Empty, StringTable.acq(1034133411), StringTable.acq(1034133458) });
-			dialog.SetMessage(AppRuntime.GetTranslator().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143521), StringTable.acq(1034143575)));
-			dialog.SetRememberText(AppRuntime.GetTranslator().__nc794d2483d56f3d880ef82f3(StringTable.acq(1034143635), StringTable.acq(1034143629)));
+			translator.SetXPathTemplate(new string[] { string.Empty, StringTable.acq(1034133411), StringTable.acq(1034133458) });
+			dialog.SetMessage(AppRuntime.GetTranslator().SelectText(StringTable.acq(1034143521), StringTable.acq(1034143575)));
+			dialog.SetRememberText(AppRuntime.GetTranslator().SelectText(StringTable.acq(1034143635), StringTable.acq(1034143629)));
 			dialog.SetRememberChecked(AppRuntime.GetConfiguration().IsAbortOnDisable());
 			if (dialog.ShowDialog() != DialogResult.OK) {
 				return;
@@ -790,7 +790,7 @@ sealed class MainForm : Form
 		lbBadge.AutoSize = false;
 		lbBadge.Font = new Font(StringTable.acq(1034131679), 10f, FontStyle.Bold);
 		lbBadge.ForeColor = Color.MidnightBlue;
-		lbBadge.Image = AppResources.bxl();
+		lbBadge.Image = AppResources.GetLogoImage();
 		lbBadge.ImageScaling = ToolStripItemImageScaling.None;
 		langExtender.SetLangKey(lbBadge, StringTable.acq(1034142343));
 		langExtender.SetLangKeyHint(lbBadge, StringTable.acq(1034142388));
@@ -819,7 +819,7 @@ sealed class MainForm : Form
 			miHelp,
 			miUpdate,
 			miAbout });
-		ddOptions.Image = AppResources.bxp();
+		ddOptions.Image = AppResources.GetConfigImage();
 		ddOptions.ImageTransparentColor = Color.Magenta;
 		langExtender.SetLangKey(ddOptions, StringTable.acq(1034142374));
 		langExtender.SetLangKeyHint(ddOptions, StringTable.acq(1034142418));
@@ -832,7 +832,7 @@ sealed class MainForm : Form
 		// 
 		miEnabled.Checked = true;
 		miEnabled.CheckState = CheckState.Checked;
-		miEnabled.Image = AppResources.bxx();
+		miEnabled.Image = AppResources.GetEmptyImage();
 		miEnabled.ImageAlign = ContentAlignment.MiddleRight;
 		miEnabled.ImageScaling = ToolStripItemImageScaling.None;
 		langExtender.SetLangKey(miEnabled, StringTable.acq(1034142459));
@@ -876,7 +876,7 @@ sealed class MainForm : Form
 		// 
 		// miServiceOption
 		// 
-		miServiceOption.Image = AppResources.bxx();
+		miServiceOption.Image = AppResources.GetEmptyImage();
 		miServiceOption.ImageScaling = ToolStripItemImageScaling.None;
 		langExtender.SetLangKey(miServiceOption, StringTable.acq(1034148554));
 		langExtender.SetLangKeyHint(miServiceOption, StringTable.acq(1034144843));
@@ -923,7 +923,7 @@ sealed class MainForm : Form
 		// 
 		// miOpenDataFile
 		// 
-		miOpenDataFile.Image = AppResources.bxx();
+		miOpenDataFile.Image = AppResources.GetEmptyImage();
 		miOpenDataFile.ImageScaling = ToolStripItemImageScaling.None;
 		langExtender.SetLangKey(miOpenDataFile, StringTable.acq(1034143360));
 		langExtender.SetLangKeyHint(miOpenDataFile, StringTable.acq(1034145178));
@@ -1326,7 +1326,7 @@ sealed class MainForm : Form
 		// 
 		// gridStyler
 		// 
-		gridStyler.bfs(this);
+		gridStyler.SetHost(this);
 		// 
 		// MainForm
 		// 

@@ -205,7 +205,7 @@ public sealed class MainForm2 : Form
         if (additionLog == null) return false;
         if (additionLog.connections.Length == 0)
         {
-            visibleConnections.bgl();
+            visibleConnections.Refresh();
             return false;
         }
 
@@ -227,7 +227,7 @@ public sealed class MainForm2 : Form
             {
                 activeConnections.Add(conn);
             }
-            applications.bfh(conn.MetroApp);
+            applications.AddItem(conn.MetroApp);
 
             allConnections.Add(conn);
             totalBytesIn += conn.BytesIn;
@@ -368,8 +368,8 @@ public sealed class MainForm2 : Form
         if (!filter.IsFiltered())
         {
             visibleConnections.bgi(allConnections);
-            byteInAmountView.Text = ByteFormatter.akq(totalBytesIn);
-            byteOutAmountView.Text = ByteFormatter.akq(totalBytesOut);
+            byteInAmountView.Text = ByteFormatter.Format(totalBytesIn);
+            byteOutAmountView.Text = ByteFormatter.Format(totalBytesOut);
             toolStripStatusLabel7.Text = allConnections.Count.ToString();
 
             return;
@@ -395,7 +395,7 @@ public sealed class MainForm2 : Form
                             var rl = con.Forced ? null : con.RuleLabel;
                             if (filter.MatchesRule(rl))
                             {
-                                visibleConnections.bgj(con);
+                                visibleConnections.AddWithoutUpdate(con);
                                 filteredBytesIn += con.BytesIn;
                                 filteredBytesOut += con.BytesOut;
                             }
@@ -405,10 +405,10 @@ public sealed class MainForm2 : Form
             }
         }
 
-        visibleConnections.bgl();
+        visibleConnections.Refresh();
 
-        byteInAmountView.Text = ByteFormatter.akq(filteredBytesIn);
-        byteOutAmountView.Text = ByteFormatter.akq(filteredBytesOut);
+        byteInAmountView.Text = ByteFormatter.Format(filteredBytesIn);
+        byteOutAmountView.Text = ByteFormatter.Format(filteredBytesOut);
         toolStripStatusLabel7.Text = visibleConnections.Count.ToString();
     }
 
@@ -428,7 +428,7 @@ public sealed class MainForm2 : Form
 
         if (e.ColumnIndex == bytesReceivedCol.Index || e.ColumnIndex == bytesSentCol.Index)
         {
-            e.Value = ByteFormatter.akq(Convert.ToUInt64(e.Value));
+            e.Value = ByteFormatter.Format(Convert.ToUInt64(e.Value));
         }
 
         if (e.ColumnIndex == statusColumn.Index)
@@ -1425,7 +1425,7 @@ public sealed class MainForm2 : Form
         this.dataGridView1.Location = new System.Drawing.Point(0, 35);
         this.dataGridView1.Name = StringTable.acq(1034145944);
         this.dataGridView1.RowHeadersVisible = false;
-        this.gridStyler.bgb(this.dataGridView1, ColumnFit.All);
+        this.gridStyler.SetColumnFit(this.dataGridView1, ColumnFit.All);
         this.dataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
         this.dataGridView1.Size = new System.Drawing.Size(701, 328);
         this.dataGridView1.TabIndex = 0;
@@ -1672,7 +1672,7 @@ public sealed class MainForm2 : Form
         // 
         // gridStyler
         // 
-        this.gridStyler.bfs(this);
+        this.gridStyler.SetHost(this);
         // 
         // MainForm2
         // 

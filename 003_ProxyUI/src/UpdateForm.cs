@@ -19,7 +19,7 @@ public sealed class UpdateForm : Form
     {
         InitializeComponent();
 
-        Icon = AppResources.bxk();
+        Icon = AppResources.GetAppIcon();
     }
 
     protected override void Dispose(bool disposing)
@@ -147,20 +147,20 @@ public sealed class UpdateForm : Form
             {
                 Updater.UpdateError error = (Updater.UpdateError)e.Error;
 
-                if (error.cdk() == Updater.UpdateErrorKind.VersionMismatch)
+                if (error.GetKind() == Updater.UpdateErrorKind.VersionMismatch)
                 {
                     if (MessageBoxes.PromptQuestion(StringTable.acq(1034133855), StringTable.acq(1034133881)))
                     {
                         this.DialogResult = System.Windows.Forms.DialogResult.Abort;
                     }
                 }
-                else if (error.cdk() == Updater.UpdateErrorKind.InvalidKey)
+                else if (error.GetKind() == Updater.UpdateErrorKind.InvalidKey)
                 {
                     MessageBoxes.ShowInformation(StringTable.acq(1034133932), StringTable.acq(1034130483));
 
                     this.keyTextBox.Focus();
                 }
-                else if (error.cdk() == Updater.UpdateErrorKind.ConnectionFailed)
+                else if (error.GetKind() == Updater.UpdateErrorKind.ConnectionFailed)
                 {
                     MessageBoxes.ShowWarning(StringTable.acq(1034133960), StringTable.acq(1034133987));
                 }
