@@ -51,13 +51,13 @@ sealed class ProxyList : List<ProxyEntry>
     }
 
     /// <summary>
-    /// Exact, case-sensitive match on ic(). The first match wins, and null means none.
+    /// Exact, case-sensitive match on Name. The first match wins, and null means none.
     /// </summary>
     public ProxyEntry FindByName(string entryName)
     {
         foreach (ProxyEntry item in this)
         {
-            if (item.ic() == entryName)
+            if (item.Name == entryName)
             {
                 return item;
             }
@@ -279,9 +279,9 @@ sealed class ProxyList : List<ProxyEntry>
                     }
                 }
 
-                entry.ib(type == ProxyUI.ProxyType.Unknown ? ProxyUI.ProxyType.SOCKS5 : type);
-                entry.ic(host);
-                entry.ib((ushort)port);
+                entry.Type = type == ProxyUI.ProxyType.Unknown ? ProxyUI.ProxyType.SOCKS5 : type;
+                entry.Host = host;
+                entry.Port = (ushort)port;
 
                 result.Add(entry);
             }
