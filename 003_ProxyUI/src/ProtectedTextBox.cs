@@ -15,7 +15,7 @@ internal sealed class ProtectedTextBox : TextBox {
 	private static byte[] entropy = new byte[] { 0, 0, 0, 0, 0, 0, 0 };
 
 	private bool edited;
-	private bool isPasswordRevealed;
+	private bool hasPassword;
 	private bool settingModeActive;
 	private IContainer components;
 	private string cryptedText = string.Empty;
@@ -33,12 +33,12 @@ internal sealed class ProtectedTextBox : TextBox {
 		InitializeComponent();
 	}
 
-	public bool IsPasswordRevealed() {
-		return isPasswordRevealed;
+	public bool HasPassword() {
+		return hasPassword;
 	}
 
-	public void SetPasswordRevealed(bool newValue) {
-		isPasswordRevealed = newValue;
+	public void SetHasPassword(bool newValue) {
+		hasPassword = newValue;
 		EnsureDisplayTypeMatches();
 	}
 
@@ -75,7 +75,7 @@ internal sealed class ProtectedTextBox : TextBox {
 	void EnsureDisplayTypeMatches() {
 		this.settingModeActive = true;
 
-		if (this.isPasswordRevealed) {
+		if (this.hasPassword) {
 			base.Text = StringTable.Get(1034130994);
 		} else {
 			base.Text = string.Empty;

@@ -166,7 +166,7 @@ internal sealed class ProxyEditForm : Form
         // 
         txtPassword.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
         txtPassword.Enabled = false;
-        txtPassword.SetPasswordRevealed(false);
+        txtPassword.SetHasPassword(false);
         translator.SetLangKey(txtPassword, "");
         txtPassword.Location = new System.Drawing.Point(70, 129);
         txtPassword.Name = "txtPassword";
@@ -654,7 +654,7 @@ internal sealed class ProxyEditForm : Form
         chkAuth.Checked = blnUseAuthentication;
         // Login and password only apply when authentication is on, and SOCKS4 and SOCKS4a have no
         // password field. This matches the rule in EnableAuto.
-        txtPassword.SetPasswordRevealed(blnUseAuthentication && objServer.Type != ProxyUI.ProxyType.SOCKS4 && objServer.Type != ProxyUI.ProxyType.SOCKS4a);
+        txtPassword.SetHasPassword(blnUseAuthentication && objServer.Type != ProxyUI.ProxyType.SOCKS4 && objServer.Type != ProxyUI.ProxyType.SOCKS4a);
         // Read-only mode clears AutoCheck on the radio buttons. It is lifted for the moment the
         // type button is set and then restored, so setting the type works the same way in either
         // mode.
