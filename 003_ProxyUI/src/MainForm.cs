@@ -244,11 +244,11 @@ sealed class MainForm : Form
 		ConnectionTracker tracker = AppRuntime.GetLauncher().GetConnections();
 		lbTotalDl.Text = ByteFormatter.Format(tracker.GetTotalReceived());
 		lbTotalUl.Text = ByteFormatter.Format(tracker.GetTotalSent());
-		lbDownload.Text = ByteFormatter.Format(tracker.GetHistoricalReceived()) + StringTable.acq(1034130862);
-		lbUpload.Text = ByteFormatter.Format(tracker.GetHistoricalSent()) + StringTable.acq(1034130862);
+		lbDownload.Text = ByteFormatter.Format(tracker.GetReceivedRate()) + StringTable.acq(1034130862);
+		lbUpload.Text = ByteFormatter.Format(tracker.GetSentRate()) + StringTable.acq(1034130862);
 
-		dlChart.AddSample((decimal)tracker.GetHistoricalReceived());
-		ulChart.AddSample((decimal)tracker.GetHistoricalSent());
+		dlChart.AddSample((decimal)tracker.GetReceivedRate());
+		ulChart.AddSample((decimal)tracker.GetSentRate());
 		graphView.Invalidate();
 	}
 

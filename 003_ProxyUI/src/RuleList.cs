@@ -95,7 +95,7 @@ internal sealed class ConnectionTracker
 	/// </summary>
 	ulong lastBytesReceived_ = 0;
 	ulong lastBytesSent_ = 0;
-	TransferMeter receivedPerSecond_ = new TransferMeter();
+	TransferMeter transferMeter_ = new TransferMeter();
 	/// <summary>
 	/// True until the first snapshot after construction or Clear; that snapshot only sets baselines
 	/// and raises no rate sample.
@@ -211,19 +211,19 @@ internal sealed class ConnectionTracker
 	/// Received bytes rate.
 	/// </summary>
 	/// <returns>Number.</returns>
-	public ulong GetHistoricalReceived()
+	public ulong GetReceivedRate()
 	{
-		return receivedPerSecond_.GetInRate();
+		return transferMeter_.GetInRate();
 	}
 
 	/// <summary>
 	/// Sent bytes rate.
 	/// </summary>
 	/// <returns>Number.</returns>
-	public ulong GetHistoricalSent()
+	public ulong GetSentRate()
 	{
 		// Both rates come from the same meter, which samples received and sent together.
-		return receivedPerSecond_.GetOutRate();
+		return transferMeter_.GetOutRate();
 	}
 
 	/// <summary>
@@ -399,7 +399,7 @@ internal sealed class ConnectionTracker
 		{
 			// Unsigned subtraction: if the relay's totals go down, for example after a restart
 			// without Clear, the difference wraps to a huge value.
-			receivedPerSecond_.Sample(state_.bytesReceived - lastBytesReceived_, state_.bytesSent - lastBytesSent_);
+			transferMeter_.Sample(state_.bytesReceived - lastBytesReceived_, state_.bytesSent - lastBytesSent_);
 		}
 		lastBytesReceived_ = state_.bytesReceived;
 		lastBytesSent_ = state_.bytesSent;
