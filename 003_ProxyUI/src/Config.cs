@@ -271,7 +271,7 @@ public sealed class XmlDataStore : Translator, ICloneable
 
 sealed class ItemGridControl : UserControl
 {
-    bool _isBasicInfo;
+    bool _columnsFilled;
     bool _isSelectionChanged;
 
     IContainer _components;
@@ -282,7 +282,7 @@ sealed class ItemGridControl : UserControl
 
     VScrollBar _bar;
     ContextMenuStrip _contextMenu;
-    ToolStripMenuItem _clearItem;
+    ToolStripMenuItem _abortItem;
 
     GridStyler m_styler;
 
@@ -352,7 +352,7 @@ sealed class ItemGridControl : UserControl
             int index = 
                 grid.FirstDisplayedScrollingRowIndex;
 
-            int speed = grid.HorizontalScrollingOffset;
+            int horizontalOffset = grid.HorizontalScrollingOffset;
 
             _entryCollection.Refresh();
             _handleBarChange();
@@ -361,7 +361,7 @@ sealed class ItemGridControl : UserControl
                 grid.FirstDisplayedScrollingRowIndex = 
                     Math.Min(index, _entryCollection.Count - 1);
 
-            grid.HorizontalScrollingOffset = speed;
+            grid.HorizontalScrollingOffset = horizontalOffset;
         }));
 
         _notice = AppRuntime.GetString("UI.ConfigView.NoticeEmpty", "暂时没有可用代理.请尝试添加代理服务器.");
@@ -380,7 +380,7 @@ sealed class ItemGridControl : UserControl
 
     public bool GetColumnsFilled()
     {
-        return _isBasicInfo;
+        return _columnsFilled;
     }
 
     /// <summary>
@@ -389,13 +389,13 @@ sealed class ItemGridControl : UserControl
     /// </summary>
     public void SetColumnsFilled(bool v)
     {
-        if (_isBasicInfo == v) return;
+        if (_columnsFilled == v) return;
 
-        _isBasicInfo = v;
+        _columnsFilled = v;
         if (DesignMode) return;
 
         DataGridViewAutoSizeColumnMode _c;
-        if (!_isBasicInfo)
+        if (!_columnsFilled)
         {
             grid.AutoSizeColumnsMode =
                 DataGridViewAutoSizeColumnsMode.None;
@@ -421,7 +421,7 @@ sealed class ItemGridControl : UserControl
         _dgvUploadTotal.AutoSizeMode = _c;
         _dgvDownloadTotal.AutoSizeMode = _c;
 
-        if (_isBasicInfo)
+        if (_columnsFilled)
         {
             _dgvUploadKB.Width = 45;
             _dgvDownloadKB.Width = 45;
@@ -432,7 +432,7 @@ sealed class ItemGridControl : UserControl
     /// This is the scale relative to 96 DPI. For example, 144 DPI gives 1.5, so the 17 px bar
     /// becomes 25 px.
     /// </summary>
-    float _getDPI()
+    float _getDpiScale()
     {
         Graphics _d = this.CreateGraphics();
         float v = _d.DpiX / 96f;
@@ -453,7 +453,7 @@ sealed class ItemGridControl : UserControl
         if (DesignMode) return;
 
         // Scales the custom scroll bar width once, on load.
-        _bar.Width = (int)(_bar.Width * _getDPI());
+        _bar.Width = (int)(_bar.Width * _getDpiScale());
 
         grid.DataSource = _entryCollection;
         grid.Sort(_dgvScore, ListSortDirection.Descending);
@@ -583,7 +583,7 @@ sealed class ItemGridControl : UserControl
     /// Deletion goes through the launcher for each selected connection and is followed by one
     /// Refresh call. Clearing CurrentCell first stops a removed row from staying current.
     /// </summary>
-    private void _handleClear(object sender, EventArgs e)
+    private void _handleAbort(object sender, EventArgs e)
     {
         if (_selectedEntryDic.Count == 0)
             return;
@@ -609,7 +609,7 @@ sealed class ItemGridControl : UserControl
     {
         // Plain Delete goes through the menu item, so the confirmation prompt always applies.
         if (!e.Control && !e.Alt && e.KeyCode == Keys.Delete)
-            this._clearItem.PerformClick();
+            this._abortItem.PerformClick();
     }
 
     /// <summary>
@@ -657,7 +657,7 @@ sealed class ItemGridControl : UserControl
         System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
         this._bar = new System.Windows.Forms.VScrollBar();
         this._contextMenu = new System.Windows.Forms.ContextMenuStrip(this._components);
-        this._clearItem = new System.Windows.Forms.ToolStripMenuItem();
+        this._abortItem = new System.Windows.Forms.ToolStripMenuItem();
         this.grid = new ColumnMenuGrid();
         this._box = new LangExtender(this._components);
         this.m_styler = new GridStyler(this._components);
@@ -709,21 +709,21 @@ sealed class ItemGridControl : UserControl
         // contextMenu
         // 
         this._contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-        this._clearItem});
+        this._abortItem});
         this._contextMenu.Name = "contextMenu";
         this._contextMenu.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
         this._contextMenu.Size = new System.Drawing.Size(168, 26);
         // 
         // m_clear
         // 
-        this._clearItem.Image = ((System.Drawing.Image)(AppResources.GetDeleteImage()));
-        this._box.SetLangKey(this._clearItem, "m_clear");
-        this._box.SetLangKeyHint(this._clearItem, "Delete the selected item");
-        this._clearItem.Name = "m_clear";
-        this._clearItem.Size = new System.Drawing.Size(167, 22);
-        this._clearItem.Text = "删除选中的代理 ";
-        this._clearItem.ToolTipText = "删除选中的代理";
-        this._clearItem.Click += new System.EventHandler(this._handleClear);
+        this._abortItem.Image = ((System.Drawing.Image)(AppResources.GetDeleteImage()));
+        this._box.SetLangKey(this._abortItem, "m_clear");
+        this._box.SetLangKeyHint(this._abortItem, "Delete the selected item");
+        this._abortItem.Name = "m_clear";
+        this._abortItem.Size = new System.Drawing.Size(167, 22);
+        this._abortItem.Text = "删除选中的代理 ";
+        this._abortItem.ToolTipText = "删除选中的代理";
+        this._abortItem.Click += new System.EventHandler(this._handleAbort);
         // 
         // view
         // 

@@ -37,7 +37,7 @@ sealed class MainForm : Form
 	AboutForm aboutForm;
 	bool allowAutoOpen = true;
 	UpdateForm updateForm;
-	MainForm2 advForm;
+	MainForm2 logForm;
 
 	IContainer components;
 	ToolStrip tbStrip;
@@ -106,7 +106,7 @@ sealed class MainForm : Form
 
 		AppRuntime.GetServiceHost().amj();
 		AppRuntime.AddStateChanged(new AppRuntime.StateChangedHandler(OnStateChanged));
-		AppRuntime.GetLauncher().GetConnections().SubscribeRefreshed(new EventHandler(ImgScrollValueChanged));
+		AppRuntime.GetLauncher().GetConnections().SubscribeRefreshed(new EventHandler(UpdateTraffic));
 		AppRuntime.GetLauncher().SubscribeConnected(new EventHandler((object sender, EventArgs e) => {
 			miUpdate.Visible = SessionState.agk();
 			UpdateTitle();
@@ -239,7 +239,7 @@ sealed class MainForm : Form
 		return langExtender.TranslateKey(s);
 	}
 
-	void ImgScrollValueChanged(object sender, EventArgs e)
+	void UpdateTraffic(object sender, EventArgs e)
 	{
 		ConnectionTracker tracker = AppRuntime.GetLauncher().GetConnections();
 		lbTotalDl.Text = ByteFormatter.Format(tracker.GetTotalReceived());
@@ -336,8 +336,8 @@ sealed class MainForm : Form
 		UpdateHelpPath();
 		AdjustToolbarWidth();
 		RefreshInfo();
-		if (advForm != null) {
-			advForm.ApplySavedFilters();
+		if (logForm != null) {
+			logForm.ApplySavedFilters();
 		}
 	}
 
@@ -604,8 +604,8 @@ sealed class MainForm : Form
 	{
 		new PreferencesDialog().ShowDialog();
 		itemGrid.SetColumnsFilled(AppRuntime.GetConfiguration().IsAutoSizeGrids());
-		if (advForm != null)
-			advForm.SetAutoSizeColumns(AppRuntime.GetConfiguration().IsAutoSizeGrids());
+		if (logForm != null)
+			logForm.SetAutoSizeColumns(AppRuntime.GetConfiguration().IsAutoSizeGrids());
 		RefreshExcptBox();
 	}
 
@@ -618,17 +618,17 @@ sealed class MainForm : Form
 		}
 	}
 
-	void ShowAdvanceSetting(object sender, EventArgs e)
+	void ShowConnectionLog(object sender, EventArgs e)
 	{
-		if (advForm == null) {
-			advForm = new MainForm2();
-			advForm.FormClosed += ((object sender1, FormClosedEventArgs e1) => {
-				advForm = null;
+		if (logForm == null) {
+			logForm = new MainForm2();
+			logForm.FormClosed += ((object sender1, FormClosedEventArgs e1) => {
+				logForm = null;
 			});
 		}
 
-		advForm.Show();
-		advForm.Activate();
+		logForm.Show();
+		logForm.Activate();
 	}
 
 	void EnabledClick(object sender, EventArgs e)
@@ -919,7 +919,7 @@ sealed class MainForm : Form
 		miGraph.Name = StringTable.acq(1034145101);
 		miGraph.Size = new Size(214, 22);
 		miGraph.Text = StringTable.acq(1034145124);
-		miGraph.Click += ShowAdvanceSetting;
+		miGraph.Click += ShowConnectionLog;
 		// 
 		// miOpenDataFile
 		// 
