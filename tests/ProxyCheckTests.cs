@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using ProxyUI;
 using Xunit;
 
@@ -165,6 +166,25 @@ namespace BeltaTro.Tests
             Assert.True(checker.Wait(30000));
             Assert.Equal(ProxyChecker.Result.Abort, checker.LastResult);
             Assert.False(completed);
+        }
+
+        [Fact]
+        public void CancelInTheTestWindowBeforeAnyLogLineIsShown()
+        {
+            // This proxy accepts and never answers, so the test is still running at the cancel.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            using (TestProxyDialog dialog = new TestProxyDialog(null))
+            {
+                DataGridView log = TestEnv.Field<DataGridView>(dialog, "_logDataGridView");
+                // Load comes before the window shows the first status.
+                dialog.Load += (s, e) => TestEnv.Field<Button>(dialog, "_reloadButton").PerformClick();
+                TestEnv.OnNextDialog(f => f.Close());
+                Assert.False(dialog.PerformTest(NewProxy(ProxyType.HTTP, ((IPEndPoint)silent.LocalEndpoint).Port, "", "")));
+                // The cancel is the first line; the statuses of the cancelled run come after it.
+                Assert.DoesNotContain("Connecting", (string)log[1, 0].Value);
+            }
+            silent.Stop();
         }
 
         [Fact]

@@ -187,9 +187,9 @@ sealed class TestProxyDialog : Form
         ProxyChecker.Status result,
         string proxyMessage)
     {
-        // Any kind other than ConnectToProxy closes the previous row by writing its result, so
-        // there must be a row already, or RowCount - 1 becomes -1.
-        if (result != ProxyChecker.Status.ConnectToProxy)
+        // Any kind other than ConnectToProxy closes the previous row by writing its result. A cancel
+        // that comes before the first status has no row to close.
+        if (result != ProxyChecker.Status.ConnectToProxy && _logDataGridView.RowCount > 0)
         {
             //直前の行に結果を書き込む
             DataGridViewCell messageCell = _logDataGridView[_sizeColumn.Index, _logDataGridView.RowCount - 1];
