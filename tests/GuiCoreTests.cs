@@ -53,6 +53,11 @@ namespace BeltaTro.Tests
                 TestEnv.AnswerNextDialog("Yes");
                 F<ShotcutKeysAction>(dialog, "deleteAction").DoAction();
                 Assert.Single(list);
+                // With one rule, Up is disabled and its key is left to the list.
+                KeyEventArgs ctrlUp = new KeyEventArgs(Keys.Control | Keys.Up);
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(F<RulesView>(dialog, "rules"), new object[] { ctrlUp });
+                Assert.False(ctrlUp.Handled);
                 F<Button>(dialog, "bOK").PerformClick();
             }
             Assert.Equal(1, TestEnv.ReadService(state).reloads);

@@ -137,12 +137,11 @@ public sealed class HotKeyTrigger : Component
 
     private void OnHostKeyDown(object q, KeyEventArgs r)
     {
-        // KeyData includes the modifier bits, so Ctrl+S does not match a HotKey of plain S.
-        if (r.KeyData == this.hotKey)
+        // KeyData includes the modifier bits, so Ctrl+S does not match a HotKey of plain S. While
+        // disabled, the key is left to the host control.
+        if (r.KeyData == this.hotKey && this.GetEnabled())
         {
             this.RaiseTriggered();
-            // The key is marked handled even when the trigger is disabled, so the host control
-            // never sees the combination.
             r.Handled = true;
         }
     }

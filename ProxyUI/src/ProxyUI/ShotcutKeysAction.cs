@@ -77,8 +77,8 @@ namespace ProxyUI
         private void parent_KeyDown(object sender, KeyEventArgs e)
         {
             // KeyData includes the modifier bits, so Ctrl+S matches only Ctrl+S, never plain S or
-            // Ctrl+Shift+S.
-            if (e.KeyData == this.shortcutKeys)
+            // Ctrl+Shift+S. While disabled, the key is left to the parent.
+            if (e.KeyData == this.shortcutKeys && this.Enabled)
             {
                 this.DoAction();
                 e.Handled = true;
