@@ -572,7 +572,6 @@ internal sealed class ProxyListControl : UserControl
             if (ps.IsMainProxies)
             {
                 paintFont = new Font(paintFont, FontStyle.Bold);
-                proxiesString = string.Format(tooltip_PROXIES, proxiesString);
             }
             e.Graphics.DrawString(proxiesString, paintFont, text, e.CellBounds.X, e.CellBounds.Y + 2);
 
