@@ -123,8 +123,7 @@ public sealed class HotKeyTrigger : Component
 
     public void RaiseTriggered()
     {
-        // While disabled, a matching key press still reaches OnHostKeyDown, but no Triggered
-        // handler runs.
+        // Being disabled blocks direct calls as well as the hot key.
         if (!this.GetEnabled())
         {
             return;
